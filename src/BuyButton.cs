@@ -1,0 +1,24 @@
+using UnityEngine;
+
+public class BuyButton : MenuButton
+{
+    public Buy Parent;
+
+    void Awake()
+    {
+
+    }
+
+    // Use this for initialization
+    public void Start()
+    {
+
+    }
+
+    public override void OnTouch()
+    {
+        Parent.buyIt();
+    }
+
+    
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class CarPrev : MenuButton {
+	private GameObject character;
+	void Awake()
+	{
+	}
+	
+	// Use this for initialization
+	public void Start () {
+	}
+	
+	public override void OnTouch ()
+	{
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class GarbageColector : MonoBehaviour {
+
+	// Update is called once per frame
+	private float time;
+	void Update () {
+	}
+}

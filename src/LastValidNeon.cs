@@ -1,0 +1,25 @@
+using UnityEngine;
+
+public class LastValidNeon : MenuButton
+{
+	private GameObject character;
+	public GameObject OtherMenu;
+	public GameObject Parent;
+	public GameObject buyPanel;
+	void Awake ()
+	{
+	}
+
+	// Use this for initialization
+	public void Start ()
+	{
+	}
+	
+	public override void OnTouch ()
+	{
+        buyPanel.GetComponent<Buy> ().OnHide ();
+		MainMenu_CarControler.instance.lastValidNeon ();
+		OtherMenu.SetActive (true);
+		Parent.SetActive (false);
+	}
+}

@@ -1,0 +1,26 @@
+using UnityEngine;
+
+public class LastValidSpoiler : MenuButton {
+	private GameObject character;
+	public GameObject OtherMenu;
+	public GameObject Parent;
+	public GameObject buyPanel;
+	public bool rear=true;
+	void Awake()
+	{
+	}
+	
+	// Use this for initialization
+	public void Start () {
+	}
+	
+	public override void OnTouch ()
+    {
+        buyPanel.GetComponent<Buy>().OnHide();
+		if(rear)
+			MainMenu_CarControler.instance.LastValidRearSpoiler();
+		else MainMenu_CarControler.instance.LastValidFrontSpoiler();
+		OtherMenu.SetActive(true);
+		Parent.SetActive(false);
+	}
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class Play : MenuButtonSWRVE {
+
+	void Awake()
+	{
+	}
+
+	public override void OnTouch()
+	{
+		LevelsManager.currentLevel.Run ();
+		base.OnTouch();
+	}
+
+}

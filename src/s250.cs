@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class s250 : MenuButton {
+    // Use this for initialization
+    void Start()
+    {
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+    }
+    public override void OnTouch()
+    {
+        PlayerManager.instance.Speed = 100;
+    }
+}
