@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using System.Collections;
 using System.Collections.Generic;
 
 public class LicensePlatesManager : SingletonBehaviour<LicensePlatesManager>
@@ -136,8 +137,15 @@ public class LicensePlatesManager : SingletonBehaviour<LicensePlatesManager>
 	{
 		WaitForMainMenu = false;
 		if (NewLicensePlates.Count > 0)
-			OnNewPlatesEvent();
+			StartCoroutine(OverTheSummary());
     }
+
+	// The summary's notifications take the camera in this frame; the new plates open over them in the next, so Back returns to them.
+	IEnumerator OverTheSummary()
+	{
+		yield return null;
+		OnNewPlatesEvent();
+	}
 
     private void Save()
     {

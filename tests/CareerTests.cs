@@ -44,7 +44,7 @@ public class CareerTests
     }
 
     [Fact]
-    public void PursuitInvertsTheControlsThenTheThiefTruckComes()
+    public void PursuitInvertsTheControlsThenTheThiefTruckPacesTheCarAndEscapesAndTheLevelIsFinished()
     {
         Missions();
         PlayMission(0);
@@ -53,7 +53,14 @@ public class CareerTests
         TestGame.Wait(50);
         Assert.False(ButtonsControl.inverseControl);
         Assert.Equal(GenerationMode.ThiefTruck, MobManager.instance.currentGenerationMode);
-        Assert.NotNull(Object.FindObjectOfType<ThiefTruckMovement>());
+        ThiefTruckMovement truck = Object.FindObjectOfType<ThiefTruckMovement>();
+        TestGame.Wait(4);
+        Assert.InRange(truck.transform.position.z - PlayerManager.instance.player.transform.position.z, -10, 30);
+        for (int i = 0; i < 30 && !TestGame.Shown("level_complete"); i++)
+            TestGame.Wait(1);
+        Assert.True(TestGame.Shown("level_complete"));
+        Assert.Null(Object.FindObjectOfType<ThiefTruckMovement>());
+        Assert.Equal(1, PlayerPrefs.GetInt("HidePursuitJoker", 0));
     }
 
     [Fact]
@@ -71,6 +78,37 @@ public class CareerTests
         TestGame.Touch("Exit");
         TestGame.Wait(30);
         Assert.Equal(LevelsManager.MainMenuName, Application.loadedLevelName);
+    }
+
+    static void Drive(float seconds)
+    {
+        CarMovement car = PlayerManager.instance.carMovement;
+        for (float t = 0; t < seconds; t += 0.1f)
+        {
+            PlayerManager.instance.damage = 0;
+            foreach (MoveItForward truck in Object.FindObjectsOfType<MoveItForward>())
+                if (CarMovement.XToTrack(truck.transform.position.x) == car.track && Mathf.Abs(truck.transform.position.z - car.transform.position.z - 15) < 20)
+                    car.track = car.track < 2 ? 3 : 0;
+            TestGame.Wait(0.1f);
+        }
+    }
+
+    [Fact]
+    public void GoldRunChasesTheGoldTruckTatianaComesOnTheSecondTryAndPassingItFinishes()
+    {
+        Missions();
+        PlayMission(1);
+        bool tatiana = false;
+        for (int i = 0; i < 240 && !TestGame.Shown("level_complete"); i++)
+        {
+            Drive(1);
+            tatiana |= Object.FindObjectOfType<TatianaMovement>() != null;
+            if (i == 40)
+                Assert.Equal(GenerationMode.GoldRun, MobManager.instance.currentGenerationMode);
+        }
+        Assert.True(tatiana);
+        Assert.True(TestGame.Shown("level_complete"));
+        Assert.Equal(1, PlayerPrefs.GetInt("HideGoldrunTatiana", 0));
     }
 
     [Fact]

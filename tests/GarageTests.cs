@@ -176,6 +176,25 @@ public class GarageTests
     }
 
     [Fact]
+    public void PlatesForStarsReachedInARunOpenOverTheSummaryAndBackReturnsToIt()
+    {
+        TestRun.Start(1);
+        Lock(14, 15);
+        TestRun.Player.Speed = 90;
+        TestGame.Wait(0.1f);
+        Assert.True(LicensePlatesManager.Get(15).acces);
+        Assert.True(SingletonBehaviour<LicensePlatesManager>.instance.WaitForMainMenu);
+        TestGame.Touch("Pause");
+        TestGame.Touch("Exit");
+        TestGame.Wait(3);
+        Assert.True(TestGame.Shown("new_license_plates_screen"));
+        Assert.Empty(LicensePlatesManager.NewLicensePlates);
+        TestGame.Touch("Back");
+        Assert.False(TestGame.Shown("new_license_plates_screen"));
+        Assert.True(TestGame.Shown("Next"));
+    }
+
+    [Fact]
     public void AnUnlockedSecretItemIsEquippedAndALockedOneOpensTheMysteryBox()
     {
         TestGame.StartMenu(1);

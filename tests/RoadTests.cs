@@ -202,9 +202,9 @@ public class RoadTests
         float behind = Player.player.transform.position.z - police[0].transform.position.z;
         Assert.True(behind > 20);
         float damage = 0;
-        for (int i = 0; i < 40 && damage == 0; i++)
+        for (int i = 0; i < 400 && damage == 0; i++)
         {
-            TestGame.Wait(0.5f);
+            TestGame.Wait(0.1f);
             damage = Player.damage;
         }
         float nearest = behind;

@@ -552,6 +552,10 @@ namespace UnityEngine
         {
             pendingScene = null;
             pendingLoads.Clear();
+            coroutines.Clear();
+            invocations.Clear();
+            fixedAccumulator = 0;
+            Time.time = Time.realtimeSinceStartup = 0;
             LoadNow(scenes[0].Key);
         }
 

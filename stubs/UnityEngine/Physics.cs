@@ -169,6 +169,8 @@ namespace UnityEngine
 
         public void MovePosition(Vector3 p)
         {
+            if (isKinematic)
+                velocity = (p - position) / Time.fixedDeltaTime;
             position = p;
         }
 
