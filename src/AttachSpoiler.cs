@@ -27,9 +27,13 @@ public class AttachSpoiler : MonoBehaviour {
 		for (int i = 0; i < spoilers.Length; i++)
 		{
 			itemsParamters item = spoilers[i].GetComponent<itemsParamters>();
-			item.possesion = i == 0 || item.possesion
-				|| PlayerPrefs.GetInt("SpoilerPossesion" + prefabId + " " + type + " " + i, 0) == 1;
+			item.possesion = i == 0 || item.possesion || PlayerPrefs.GetInt(possesionKey(prefabId, type, i), 0) == 1;
 		}
+	}
+
+	public static string possesionKey(int prefabId, itemTypes type, int index)
+	{
+		return "SpoilerPossesion" + prefabId + " " + type + " " + index;
 	}
 
 	bool possesion(GameObject[] spoilers, int index)
@@ -72,29 +76,26 @@ public class AttachSpoiler : MonoBehaviour {
 		return rearId;
 	}
 
-	public int setValidFront()
+	// The shown spoiler if it is owned, else the saved one if that is owned, else the first.
+	int validIndex(GameObject[] spoilers, int shown, int saved)
 	{
 		loadPossesion();
-		if (!possesion(frontSpoilers, frontId))
-		{
-			int saved = GameSettings.loadFrontSpoiler(prefabId);
-			if (saved < 0 || saved >= frontSpoilers.Length || !possesion(frontSpoilers, saved))
-				saved = 0;
-			setFromIndexFrontSpoiler(saved);
-		}
+		if (possesion(spoilers, shown))
+			return shown;
+		if (saved < 0 || saved >= spoilers.Length || !possesion(spoilers, saved))
+			return 0;
+		return saved;
+	}
+
+	public int setValidFront()
+	{
+		setFromIndexFrontSpoiler(validIndex(frontSpoilers, frontId, GameSettings.loadFrontSpoiler(prefabId)));
 		return frontId;
 	}
 
 	public int setValidRear()
 	{
-		loadPossesion();
-		if (!possesion(rearSpoilers, rearId))
-		{
-			int saved = GameSettings.loadRearSpoiler(prefabId);
-			if (saved < 0 || saved >= rearSpoilers.Length || !possesion(rearSpoilers, saved))
-				saved = 0;
-			setFromIndexRearSpoiler(saved);
-		}
+		setFromIndexRearSpoiler(validIndex(rearSpoilers, rearId, GameSettings.loadRearSpoiler(prefabId)));
 		return rearId;
 	}
 

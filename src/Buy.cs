@@ -43,7 +43,7 @@ public class Buy : MonoBehaviour
 	{
 		get
 		{
-			return "SpoilerPossesion" + carPrefabId + " " + itemType + " " + itemId;
+			return AttachSpoiler.possesionKey(carPrefabId, itemType, itemId);
 		}
 	}
 

@@ -50,9 +50,10 @@ public class Level
 	public static void SaveStars(int stars)
 	{
 		Level level = LevelsManager.currentLevel;
+		string key = "stars_" + level.type + "_" + level.id;
 		GameSettings.lastStars = stars;
 		GameSettings.Stars_BestScore = stars;
-		if (stars > PlayerPrefs.GetInt("stars_" + level.type + "_" + level.id, 0))
-			PlayerPrefs.SetInt("stars_" + level.type + "_" + level.id, stars);
+		if (stars > PlayerPrefs.GetInt(key, 0))
+			PlayerPrefs.SetInt(key, stars);
 	}
 }
