@@ -127,7 +127,7 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(string methodName, object value)
         {
-            MethodInfo m = Engine.FindMethod(GetType(), methodName, true);
+            MethodInfo m = Engine.FindMethod(GetType(), methodName);
             if (m == null)
             {
                 Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");

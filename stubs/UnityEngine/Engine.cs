@@ -89,7 +89,7 @@ namespace UnityEngine
 
         // ---- messages ----
 
-        public static MethodInfo FindMethod(Type type, string name, bool inherited)
+        public static MethodInfo FindMethod(Type type, string name)
         {
             string key = type.FullName + "::" + name;
             MethodInfo found;
@@ -114,7 +114,7 @@ namespace UnityEngine
         {
             if (!(c is MonoBehaviour) || c.destroyed)
                 return;
-            MethodInfo m = FindMethod(c.GetType(), name, false);
+            MethodInfo m = FindMethod(c.GetType(), name);
             if (m == null)
                 return;
             int count = m.GetParameters().Length;
@@ -408,7 +408,7 @@ namespace UnityEngine
                 }
                 if (!i.target)
                     continue;
-                MethodInfo m = FindMethod(i.target.GetType(), i.method, true);
+                MethodInfo m = FindMethod(i.target.GetType(), i.method);
                 if (m == null)
                 {
                     Debug.LogError("Trying to Invoke method: " + i.target.GetType().Name + "." + i.method + " couldn't be called.");
@@ -552,8 +552,6 @@ namespace UnityEngine
         {
             pendingScene = null;
             pendingLoads.Clear();
-            coroutines.Clear();
-            invocations.Clear();
             fixedAccumulator = 0;
             Time.time = Time.realtimeSinceStartup = 0;
             LoadNow(scenes[0].Key);
@@ -579,7 +577,7 @@ namespace UnityEngine
             if (c == null || !c.enabled)
                 return false;
             foreach (Component b in go.components)
-                if (b is MonoBehaviour && FindMethod(b.GetType(), "OnMouseDown", false) != null)
+                if (b is MonoBehaviour && FindMethod(b.GetType(), "OnMouseDown") != null)
                     return true;
             return false;
         }
