@@ -227,8 +227,8 @@ public static partial class Scenes
 
     static void Packs(Buy buy, Transform main)
     {
-        Button<GetPack>("GetNitro", "NITRO PACK", main).type = PackTypeForCoins.BOOST;
-        Button<GetPack>("GetShield", "SHIELD", main).type = PackTypeForCoins.SHIELD;
+        Pack("GetNitro", "NITRO PACK", PackTypeForCoins.BOOST, main).SWRVE_NamedEvent = "add_nitro";
+        Pack("GetShield", "SHIELD", PackTypeForCoins.SHIELD, main).SWRVE_NamedEvent = "add_shield";
         BuyPackes buyPack = Button<BuyPackes>("BuyPack", "BUY PACK", main);
         buyPack.Parent = buy;
         GameObject nitro = Obj("FullNitroPanel", main);

@@ -165,7 +165,7 @@ public static partial class Scenes
         for (int i = 0; obstacles && i < 2; i++)
         {
             PartLevel_ObstacleGeneration node = Obj("ObstacleNode" + i, part.transform).AddComponent<PartLevel_ObstacleGeneration>();
-            node.transform.localPosition = new Vector3(CarMovement.TrackToX(1 + i), i == 0 ? 6 : 0.5f, 10 + 10 * i);
+            node.transform.localPosition = new Vector3(CarMovement.TrackToX(1 + i), i == 0 ? 4 : 0.5f, 10 + 10 * i);
             node.type = i == 0 ? ChestType.damage_crane : ChestType.drum;
             parametrs.obstaclesGenerationNodes.Add(node);
         }
@@ -279,7 +279,10 @@ public static partial class Scenes
             BoxCollider box = Box(types[i] + "Chest", null, Vector3.zero, Vector3.one * 1.2f);
             box.gameObject.tag = "Chest";
             box.gameObject.layer = LayerMask.NameToLayer("PowerUp");
-            box.gameObject.AddComponent<Rigidbody>().mass = 0.1f;
+            Rigidbody body = box.gameObject.AddComponent<Rigidbody>();
+            body.mass = 0.1f;
+            if (types[i] != ChestType.damage_crane && types[i] != ChestType.drum)
+                body.drag = 8;
             chests.chestPrefabs[i] = Prefab(box.gameObject).AddComponent<ChestBehaviour>();
             chests.chestPrefabs[i].chestType = types[i];
         }

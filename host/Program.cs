@@ -105,6 +105,9 @@ public static class Program
             TextMesh text = go.GetComponent<TextMesh>();
             if (text != null && text.text.Length > 0)
                 output.WriteLine("  text: " + text.text.Replace("\n", " / "));
+            AudioSource sound = go.GetComponent<AudioSource>();
+            if (sound != null && sound.enabled && !sound.mute)
+                output.WriteLine("  sound: " + go.name);
             if (Engine.Touchable(go))
                 touchable.Add(go.name);
         }

@@ -183,7 +183,7 @@ public static partial class Scenes
         ButtonSwitcher musicButton = Button<ButtonSwitcher>("MusicButton", "", settings);
         musicButton.on = Text("MusicOn", "MUSIC: ON", musicButton.transform);
         musicButton.off = Text("MusicOff", "MUSIC: OFF", musicButton.transform);
-        Obj("MusicONOFF", settings).AddComponent<MusicONOFF>().button = musicButton;
+        Obj("MusicONOFF", null).AddComponent<MusicONOFF>().button = musicButton;
         ScreenButton("TipsButton", "TIPS", MenuCameras.TIPS, settings);
 
         Transform tips = ScreenOf(MenuCameras.TIPS);
@@ -215,7 +215,10 @@ public static partial class Scenes
         notification.ScoreSummaryScreen = NotificationScreen("score_summary", "SCORE", notifications);
         Summary(notification.ScoreSummaryScreen);
         notification.CashRewardForVideo = NotificationScreen("cash_reward_for_video", "WATCH A VIDEO FOR CASH", notifications);
-        Video("WatchVideoForCash", "WATCH A VIDEO: +250", WatchVideoButton.CASH, notification.CashRewardForVideo.transform);
+        CashRewardPanelInMenu videoPanel = notification.CashRewardForVideo.AddComponent<CashRewardPanelInMenu>();
+        videoPanel.toshow = Video("WatchVideoForCash", "WATCH A VIDEO: +250", WatchVideoButton.CASH, notification.CashRewardForVideo.transform);
+        videoPanel.onFaiulure = Hidden(Text("VideoFailed", "NO VIDEO NOW", notification.CashRewardForVideo.transform));
+        videoPanel.succes = notification.CashRewardForVideo.GetComponentInChildren<NextNotificationButton>();
         notification.CashRewardForFacebook = NotificationScreen("cash_reward_for_facebook", "LIKE US FOR CASH", notifications);
         FacebookButton("LikeForCash", "LIKE US", FBButton.ShareTypes.likeApplicationFanpage, notification.CashRewardForFacebook.transform);
         notification.DailyBonus = RewardScreen("daily_bonus", "DAILY BONUS", RewardType.CASH, notifications);

@@ -23,6 +23,7 @@ public class GamemodeManager : MonoBehaviour {
 	void Start () {
 	
 		mode = GenerationMode.NormalTrucks;
+		ButtonsControl.inverseControl = false;
 		WorldManager.instance.currentIndexListaList = 0;
 
 		switch(LevelsManager.currentLevel.scenario)

@@ -44,7 +44,7 @@ public class Level
 
 	public void End()
 	{
-		SingletonBehaviour<SWRVE_EventsManager>.instance.LevelEnds();
+		SingletonBehaviour<SWRVE_EventsManager>.instance.LevelEnds(!SingletonBehaviour<PlayerManager>.instance.killed);
 	}
 
 	public static void SaveStars(int stars)

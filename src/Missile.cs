@@ -16,6 +16,11 @@ public class Missile : MonoBehaviour
 
 	void Update()
 	{
+		if (chopper == null)
+		{
+			Destroy(gameObject);
+			return;
+		}
 		Vector3 toTarget = Target.transform.position - transform.position;
 		float step = speed * Time.deltaTime;
 		if (toTarget.magnitude <= step)

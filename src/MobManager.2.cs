@@ -614,7 +614,6 @@ public class MobManager : MonoBehaviour
                     GameObject boss = Instantiate(TatianaPrefab, CarMovement.TrackToX(1) * Vector3.right + (PlayerManager.instance.player.transform.position.z - 7) * Vector3.forward +
                      PlayerManager.instance.player.transform.position.y * Vector3.up, Quaternion.identity);
                     _bossSpawned = true;
-                    GamemodeManager.instance.hideGoldrunTatiana = true;
                 }
                 if (_GoldRunTries < 2)
                 {

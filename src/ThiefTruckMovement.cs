@@ -246,7 +246,6 @@ public class ThiefTruckMovement : MonoBehaviour
     public void TheGreatEscapeProcedure()
     {
         StartCoroutine(PlayerManager.instance.FinishCareerLevel(8f));
-        GamemodeManager.instance.hidePursuitJoker = true;
         StartCoroutine(EscapeAccelerationCorutine());
     }
     

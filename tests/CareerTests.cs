@@ -19,6 +19,24 @@ public class CareerTests
         TestGame.Wait(3);
     }
 
+    static void BackToMissions()
+    {
+        TestGame.Touch("Exit");
+        while (Application.loadedLevelName != LevelsManager.MainMenuName)
+            Engine.Step();
+        TestGame.Wait(1);
+        while (!TestGame.Shown("MissionsButton"))
+            TestGame.Touch("Next");
+        TestGame.Touch("MissionsButton");
+    }
+
+    static bool Finishes(int seconds)
+    {
+        for (int i = 0; i < seconds && !TestGame.Shown("level_complete"); i++)
+            TestGame.Wait(1);
+        return TestGame.Shown("level_complete");
+    }
+
     [Fact]
     public void MissionsStepThroughTheirLevelsAndPlayTheChosenOne()
     {
@@ -44,7 +62,7 @@ public class CareerTests
     }
 
     [Fact]
-    public void PursuitInvertsTheControlsThenTheThiefTruckPacesTheCarAndEscapesAndTheLevelIsFinished()
+    public void PursuitInvertsTheControlsThenTheThiefTruckPacesTheCarAndEscapesAndTheLevelIsFinishedOnEveryPlay()
     {
         Missions();
         PlayMission(0);
@@ -56,11 +74,11 @@ public class CareerTests
         ThiefTruckMovement truck = Object.FindObjectOfType<ThiefTruckMovement>();
         TestGame.Wait(4);
         Assert.InRange(truck.transform.position.z - PlayerManager.instance.player.transform.position.z, -10, 30);
-        for (int i = 0; i < 30 && !TestGame.Shown("level_complete"); i++)
-            TestGame.Wait(1);
-        Assert.True(TestGame.Shown("level_complete"));
+        Assert.True(Finishes(30));
         Assert.Null(Object.FindObjectOfType<ThiefTruckMovement>());
-        Assert.Equal(1, PlayerPrefs.GetInt("HidePursuitJoker", 0));
+        BackToMissions();
+        PlayMission(0);
+        Assert.True(Finishes(90));
     }
 
     [Fact]
@@ -78,6 +96,19 @@ public class CareerTests
         TestGame.Touch("Exit");
         TestGame.Wait(30);
         Assert.Equal(LevelsManager.MainMenuName, Application.loadedLevelName);
+        Assert.Contains("[swrve] event gameplay.Career.level_3.success", TestGame.Output.ToString());
+    }
+
+    [Fact]
+    public void AGoldRunAfterAnEscapeRunBeginsWithTheControlsNotInverted()
+    {
+        Missions();
+        PlayMission(2);
+        Assert.True(ButtonsControl.inverseControl);
+        TestGame.Touch("Pause");
+        BackToMissions();
+        PlayMission(1);
+        Assert.False(ButtonsControl.inverseControl);
     }
 
     static void Drive(float seconds)
@@ -108,7 +139,6 @@ public class CareerTests
         }
         Assert.True(tatiana);
         Assert.True(TestGame.Shown("level_complete"));
-        Assert.Equal(1, PlayerPrefs.GetInt("HideGoldrunTatiana", 0));
     }
 
     [Fact]
@@ -121,5 +151,7 @@ public class CareerTests
         TestGame.Wait(0.5f);
         Assert.True(TestGame.Shown("save_me"));
         Assert.True(TestGame.Shown("NoHealthPanel"));
+        TestGame.Touch("Exit");
+        Assert.Contains("[swrve] event gameplay.Career.level_3.failure", TestGame.Output.ToString());
     }
 }

@@ -90,6 +90,7 @@ public class GarageTests
         TestGame.Touch("GetShield");
         Assert.Equal(40, GameSettings.nitro);
         Assert.Equal(2, GameSettings.shield);
+        Assert.Contains("[swrve] event ui.main_menu.add_nitro.clicked {status=success}", TestGame.Output.ToString());
         TestGame.Touch("FullHealth");
         Assert.Equal("800", TestGame.Text("BuyPanel/Price"));
         TestGame.Touch("BuyPack");
@@ -114,6 +115,7 @@ public class GarageTests
         TestGame.Touch("GetShield");
         Assert.True(TestGame.Shown("need_more_cash_screen"));
         Assert.Equal(1, GameSettings.shield);
+        Assert.Contains("[swrve] event ui.main_menu.add_shield.clicked {status=failure}", TestGame.Output.ToString());
     }
 
     [Fact]

@@ -23,7 +23,7 @@ public class LevelsManagerTests
     }
 
     [Fact]
-    public void RunReportsTheBeginOpensTheLoadingSceneAndKeepsTheTopLevelReachedAndEndReportsTheEnd()
+    public void RunReportsTheBeginOpensTheLoadingSceneAndKeepsTheTopLevelReached()
     {
         TestGame.StartMenu(1);
         LevelsManager.currentEndlessLevelId = 1;
@@ -36,8 +36,5 @@ public class LevelsManagerTests
         LevelsManager.currentLevel.Run();
         Assert.Equal(2, LevelsManager.ModeStat.Endless.TopReachedLevel);
         Assert.Equal(0, LevelsManager.ModeStat.Career.TopReachedLevel);
-
-        LevelsManager.currentLevel.End();
-        Assert.Contains("[swrve] event gameplay.Endless.level_1.success", TestGame.Output.ToString());
     }
 }

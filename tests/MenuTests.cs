@@ -30,6 +30,8 @@ public class MenuTests
         TestGame.StartMenu(1);
         bool km = GameSettings.IsKM;
         int swipe = GameSettings.swipe;
+        AudioSource music = GameObject.Find("SoundBackGround").GetComponent<AudioSource>();
+        Assert.True(music.enabled && !music.mute);
         TestGame.Touch("SettingsButton");
         TestGame.Touch("SpeedUnitsButton");
         TestGame.Touch("ControlsButton");
@@ -39,10 +41,10 @@ public class MenuTests
         Assert.Equal(swipe == 0 ? "CONTROLS:   SWIPE" : "CONTROLS:   BUTTONS", TestGame.Text("ControlsInfo"));
         Assert.Equal(0, PlayerPrefs.GetInt("music", 1));
         Assert.True(TestGame.Shown("MusicOff"));
-        Assert.True(GameObject.Find("SoundBackGround").GetComponent<AudioSource>().mute);
+        Assert.True(music.mute);
         TestGame.Touch("MusicButton");
         Assert.Equal(1, PlayerPrefs.GetInt("music", 1));
-        Assert.False(GameObject.Find("SoundBackGround").GetComponent<AudioSource>().mute);
+        Assert.False(music.mute);
     }
 
     [Fact]

@@ -60,6 +60,7 @@ public class RoadTests
         Assert.True(exploded);
         TestGame.Wait(40);
         Assert.Null(SingletonBehaviour<ChopperBehavior>.instance);
+        Assert.Empty(Object.FindObjectsOfType<Missile>());
         Assert.False(ButtonsControl.inverseControl);
         Assert.False(GamemodeManager.instance.bossActive);
         Assert.Equal(defeats + 1, GameSettings.planeDefeatNumber);
@@ -109,12 +110,13 @@ public class RoadTests
     }
 
     [Fact]
-    public void CranesAndDrumsFallAsTheCarNearsOnlyOnACraneStretch()
+    public void CranesFallOnTheCarAsItNearsAndDrumsOnlyOnACraneStretch()
     {
         TestRun.Start(1);
         ChestBehaviour.crane = true;
+        float height = WorldManager.instance.PrefabLists[1].lista[1].Prefab.GetComponentInChildren<PartLevel_ObstacleGeneration>().transform.localPosition.y;
         Transform node = new GameObject("Node").transform;
-        node.position = new Vector3(CarMovement.TrackToX(1), 6, Player.player.transform.position.z + 150);
+        node.position = new Vector3(CarMovement.TrackToX(Player.carMovement.track), height, Player.player.transform.position.z + 150);
         GameObject crane = null;
         for (int i = 0; i < 50 && (crane == null || !crane.activeSelf); i++)
         {
@@ -122,10 +124,10 @@ public class RoadTests
             crane.GetComponent<ChestBehaviour>().SetUpCrain(node);
         }
         TestGame.Wait(0.5f);
-        Assert.Equal(6f, crane.transform.position.y, 2);
-        for (int i = 0; i < 60 && crane.transform.position.y > 1; i++)
+        Assert.Equal(height, crane.transform.position.y, 2);
+        for (int i = 0; i < 60 && crane.transform.position.z > Player.player.transform.position.z - 5; i++)
             TestGame.Wait(0.1f);
-        Assert.InRange(crane.transform.position.z - Player.player.transform.position.z, -40, 30);
+        Assert.Equal(Player.carCollisions.chestDamage, Player.damage, 3);
         ChestBehaviour.crane = false;
         GameObject drum = ChestManager.instance.GetFree(ChestType.drum);
         drum.GetComponent<ChestBehaviour>().SetUpDrum(node);
@@ -133,7 +135,7 @@ public class RoadTests
     }
 
     [Fact]
-    public void TrucksRunInTheirLanesAtTheirSpeedsPoliceKeepTheirOwnAndDroppingTrailersDropChestsAndLeaveTheirTrucks()
+    public void TrucksRunInTheirLanesAtTheirSpeedsPoliceKeepTheirOwnAndDroppingTrailersDropChestsSlowerThanTheCarAndLeaveTheirTrucks()
     {
         TestRun.Start(1);
         MobManager mobs = MobManager.instance;
@@ -145,6 +147,18 @@ public class RoadTests
         int free = ChestManager.instance.gold_Container.chestsDischarged.Count;
         TestGame.Wait(6);
         Assert.True(ChestManager.instance.gold_Container.chestsDischarged.Count < free - 1);
+        int dropped = 0;
+        for (int i = 0; i < 10; i++)
+        {
+            TestGame.Wait(0.5f);
+            foreach (ChestBehaviour chest in Object.FindObjectsOfType<ChestBehaviour>())
+                if (chest.GetComponent<Rigidbody>().constraints == RigidbodyConstraints.None)
+                {
+                    dropped++;
+                    Assert.True(chest.GetComponent<Rigidbody>().velocity.z < Player.Speed);
+                }
+        }
+        Assert.True(dropped > 0);
         Assert.Contains(mobs.MobBinder, m => m.police != null);
         int trucks = 0;
         foreach (ActiveMob mob in mobs.MobBinder)

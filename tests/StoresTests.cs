@@ -210,6 +210,7 @@ public class StoresTests
         TestGame.Touch("WatchVideoForCash");
         TestGame.Wait(6);
         Assert.Equal(cash + 250, GameSettings.Cash);
+        Assert.True(TestGame.Shown("score_summary"));
     }
 
     [Fact]
