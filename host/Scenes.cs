@@ -131,6 +131,14 @@ public static partial class Scenes
         return screen;
     }
 
+    static void CashVideoPanel(Transform screen, MenuButton succes)
+    {
+        CashRewardPanelInMenu panel = screen.gameObject.AddComponent<CashRewardPanelInMenu>();
+        panel.toshow = Video("WatchVideoForCash", "WATCH A VIDEO: +250", WatchVideoButton.CASH, screen);
+        panel.onFaiulure = Hidden(Text("VideoFailed", "NO VIDEO NOW", screen));
+        panel.succes = succes;
+    }
+
     static void MainMenu()
     {
         KeptObjects();
@@ -215,10 +223,7 @@ public static partial class Scenes
         notification.ScoreSummaryScreen = NotificationScreen("score_summary", "SCORE", notifications);
         Summary(notification.ScoreSummaryScreen);
         notification.CashRewardForVideo = NotificationScreen("cash_reward_for_video", "WATCH A VIDEO FOR CASH", notifications);
-        CashRewardPanelInMenu videoPanel = notification.CashRewardForVideo.AddComponent<CashRewardPanelInMenu>();
-        videoPanel.toshow = Video("WatchVideoForCash", "WATCH A VIDEO: +250", WatchVideoButton.CASH, notification.CashRewardForVideo.transform);
-        videoPanel.onFaiulure = Hidden(Text("VideoFailed", "NO VIDEO NOW", notification.CashRewardForVideo.transform));
-        videoPanel.succes = notification.CashRewardForVideo.GetComponentInChildren<NextNotificationButton>();
+        CashVideoPanel(notification.CashRewardForVideo.transform, notification.CashRewardForVideo.GetComponentInChildren<NextNotificationButton>());
         notification.CashRewardForFacebook = NotificationScreen("cash_reward_for_facebook", "LIKE US FOR CASH", notifications);
         FacebookButton("LikeForCash", "LIKE US", FBButton.ShareTypes.likeApplicationFanpage, notification.CashRewardForFacebook.transform);
         notification.DailyBonus = RewardScreen("daily_bonus", "DAILY BONUS", RewardType.CASH, notifications);

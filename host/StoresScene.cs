@@ -85,13 +85,7 @@ public static partial class Scenes
 
         Transform needCash = ScreenOf(MenuCameras.NEED_MORE_CASH);
         Pack("GoldStoreButton", "GET GOLD", PackTypeForCoins.GOOLD, needCash);
-        WatchVideo video = Button<WatchVideo>("WatchVideoForCash", "WATCH A VIDEO: +250", needCash);
-        video.type = WatchVideoButton.CASH;
-        video.gameObject.AddComponent<EnableRewardedVideoButtons>();
-        CashRewardPanelInMenu panel = needCash.gameObject.AddComponent<CashRewardPanelInMenu>();
-        panel.toshow = video;
-        panel.onFaiulure = Hidden(Text("VideoFailed", "NO VIDEO NOW", needCash));
-        panel.succes = needCash.GetComponentInChildren<backAbillities>();
+        CashVideoPanel(needCash, needCash.GetComponentInChildren<backAbillities>());
 
         FacebookButton("ShareButton", "SHARE", FBButton.ShareTypes.shareApplication, main);
         FacebookButton("LikeButton", "LIKE US", FBButton.ShareTypes.likeApplicationFanpage, main);
