@@ -372,7 +372,7 @@ public static partial class Scenes
         GasBar gasBar = Obj("GasBar", hud).AddComponent<GasBar>();
         gasBar.empty = Mesh("Empty", gasBar.transform).gameObject;
         gasBar.full = Mesh("Full", gasBar.transform).gameObject;
-        Obj("GasGauge", hud).AddComponent<GasGauge>();
+        Obj("GasGauge", hud).AddComponent<GasGauge>().endPoint = 180;
         Flow("Pause", "II", GameplayFlowButton.GameplayFlowButtonType.Pause, hud);
         string[] controls = { "Left", "Right", "NitroOn", "NitroOff" };
         for (int i = 0; i < controls.Length; i++)

@@ -129,6 +129,8 @@ public class ChangeLicensePlateButton : MenuButton
                 else
                     StartCoroutine(LossPosesion());
             }
+            LicensePlatesManager.OnChangePlateEvent -= On_ChangePlate;
+            LicensePlatesManager.OnChangePossesionEvent -= ActivateIfPlateAcquired;
             LicensePlatesManager.OnChangePlateEvent += On_ChangePlate;
             LicensePlatesManager.OnChangePossesionEvent += ActivateIfPlateAcquired;
 

@@ -18,7 +18,7 @@ public class CoinReward : MonoBehaviour {
 				rewardValue = 1000;
 				break;
 			case CoinRewards.a10000:
-				rewardValue = 5000;
+				rewardValue = 10000;
 				break;
 		}
 		if (!reward) rewardValueText.color = Color.red;

@@ -54,6 +54,12 @@ public class CrossPromotion : MonoBehaviour
 		ServerRequest.OnDataFailedToRecive+=ServerRequest_OnDataFailedToRecive;
 	}
 
+	void OnDisable()
+	{
+		ServerRequest.OnDataRecived-=ServerRequest_OnDataRecived;
+		ServerRequest.OnDataFailedToRecive-=ServerRequest_OnDataFailedToRecive;
+	}
+
 
 	void Awake()
 	{
@@ -137,9 +143,9 @@ public class CrossPromotion : MonoBehaviour
 	void SaveImage(Texture2D tex,int i)
 	{
 		byte[] pngImage =tex.EncodeToPNG();
-		// Named appimage<i>.png under Application.dataPath, the same paths LoadImageFromMemory
+		// Named appimage<i>.png under Application.persistentDataPath, the same paths LoadImageFromMemory
 		// looks for.
-		File.WriteAllBytes (Application.dataPath + Path.DirectorySeparatorChar+"appimage"+i+".png",pngImage); 
+		File.WriteAllBytes (Application.persistentDataPath + Path.DirectorySeparatorChar+"appimage"+i+".png",pngImage); 
 		counter++;
 	}
 	void ServerRequest_OnDataFailedToRecive()
@@ -160,8 +166,8 @@ public class CrossPromotion : MonoBehaviour
 		// The upper bound is excluded, so a count of 3 picks 0, 1 or 2; with no stored count both
 		// bounds are 0, which gives 0.
 		randomNumber = Random.Range (0, PlayerPrefs.GetInt("count"));
-		if (File.Exists (Application.dataPath + Path.DirectorySeparatorChar + "appimage" + randomNumber + ".png")) {
-			var fileData = File.ReadAllBytes(Application.dataPath + "/appimage"+randomNumber+".png");
+		if (File.Exists (Application.persistentDataPath + Path.DirectorySeparatorChar + "appimage" + randomNumber + ".png")) {
+			var fileData = File.ReadAllBytes(Application.persistentDataPath + "/appimage"+randomNumber+".png");
 
 			// LoadImage resizes this 400x250 placeholder to the PNG's own size.
 			appImageTexture = new Texture2D(400, 250);

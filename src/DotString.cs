@@ -14,7 +14,7 @@ public class DotString : SingletonBehaviour<DotString>
 		{
 			if(counter++ == 3)
 			{
-				counter = 0;
+				counter = 1;
 
 				returnString = returnString.Insert(0, " ");
 			}

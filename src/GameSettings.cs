@@ -493,6 +493,7 @@ public class GameSettings
 	public static void reset()
 	{
 		PlayerPrefs.DeleteAll();
+		Load();
 		PlayerPrefs.Save();
         Application.LoadLevel(LevelsManager.MainMenuName);
 	}

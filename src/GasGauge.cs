@@ -9,7 +9,7 @@ public class GasGauge : MonoBehaviour {
         int time_to_get_one_free = (int)timeSpan.TotalMilliseconds;
 		transform.localRotation = Quaternion.Euler (new Vector3 (
 			90,
-			Mathf.Lerp (startPoint, endPoint, 1f - (time_to_get_one_free / 1000f)),
+			Mathf.Lerp (startPoint, endPoint, 1f - (time_to_get_one_free / 600000f)),
 			0));
 	}
 }

@@ -61,8 +61,8 @@ public class MainMenuControler : MonoBehaviour {
 
 	public void QuickChangeMenuCamera(int _cameraIndex){
 		currentMenuIndex = _cameraIndex;
-		SingletonBehaviour<MainMenuCameraManager>.instance.quickMenuCamera (_cameraIndex);
 		ChangeMenuCamera (_cameraIndex,false);
+		SingletonBehaviour<MainMenuCameraManager>.instance.quickMenuCamera (_cameraIndex);
 	}
 
 	public void Back(){
@@ -107,8 +107,8 @@ public class MainMenuControler : MonoBehaviour {
 	public void LoadNotificationCamera()
 	{
 		currentMenuIndex = CameraNotification.id;
-		SingletonBehaviour<MainMenuCameraManager>.instance.quickMenuCamera (CameraNotification.id);
 		ChangeMenuCamera (CameraNotification.id,false);
+		SingletonBehaviour<MainMenuCameraManager>.instance.quickMenuCamera (CameraNotification.id);
 	}
 
 	private void Awake()

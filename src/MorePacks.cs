@@ -19,12 +19,6 @@ public class MorePacks : SingletonBehaviour<MorePacks>
         SMARTEST_DEALS
     }
 
-    private MorePacks()
-    {
-        _Menu_LeveL_EventDispatcher.ShowHandler += Show;
-        _Menu_LeveL_EventDispatcher.HideHandler += Hide;
-    }
-
     static public bool ShopGoldOn = false;
 		 
 	public int id;
@@ -158,6 +152,8 @@ public class MorePacks : SingletonBehaviour<MorePacks>
 
 	void Awake()
 	{		
+        _Menu_LeveL_EventDispatcher.ShowHandler += Show;
+        _Menu_LeveL_EventDispatcher.HideHandler += Hide;
 		if(MainMenuControler.instance)
         {
 		  GetIdFromCamera();

@@ -26,13 +26,6 @@ public class Notification : SingletonBehaviour<Notification> {
 
 	private bool IsInProgress = false;
 
-	Notification ()
-    { 
-        _Menu_LeveL_EventDispatcher.ShowHandler += this.Show; 
-        _Menu_LeveL_EventDispatcher.HideHandler += this.Hide; 
-    }
-    
-
     public void Enqueue(GameObject notification){
         this.notificationQueue.Enqueue(notification);
     }
@@ -122,6 +115,8 @@ public class Notification : SingletonBehaviour<Notification> {
 
 	void Awake()
     {   
+        _Menu_LeveL_EventDispatcher.ShowHandler += this.Show; 
+        _Menu_LeveL_EventDispatcher.HideHandler += this.Hide; 
         this.inicializeTable();
         this.GetIdFromCamera();
     }

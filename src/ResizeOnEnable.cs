@@ -2,7 +2,7 @@
  * Plays a short entry animation every time the object is enabled: a slight shrink, a pop from zero
  * scale, or a 90° turn. Each eases back to the pose captured in Awake, using TimeManager's delta
  * time. While a MakeButtonMesh on the object is not yet initiated, Start sets
- * waitForInitDependencies, and Update then calls Start instead of animating.
+ * waitForInitDependencies, and Update then calls Start instead of animating until it is.
  */
 using UnityEngine;
 
@@ -39,6 +39,7 @@ public class ResizeOnEnable : MonoBehaviour {
                     return;
             }
         }
+		waitForInitDependencies = false;
 		time = 0;
 		switch(type)
 		{

@@ -22,7 +22,7 @@ public class RewardUser : MonoBehaviour {
 
         text.text = DotString.Convert(amount);
 
-        if(amount == 1){
+        if(amount == 0){
             text.text = string.Empty;
         }
 

@@ -14,11 +14,11 @@ public class SWRVE_EventsManager : SingletonBehaviour<SWRVE_EventsManager>
 
 
     private  List<string> times_to_string = new List<string>
-    { "1mn", "2mn", "4mn", "8mn", "10mn", "15mn" };
+    { "1mn", "2mn", "3mn", "4mn", "8mn", "10mn", "15mn" };
 
     private List<int> totalGameplayTimes = new List<int> { 5, 10, 15, 25, 50, 100, 200, 500 };
     private List<string> totalGameplayTimesToString = new List<string>
-    { "5", "10", "15", "25", "50", "100", "250","500"};
+    { "5", "10", "15", "25", "50", "100", "200","500"};
 
 
 
@@ -52,7 +52,7 @@ public class SWRVE_EventsManager : SingletonBehaviour<SWRVE_EventsManager>
             try_buy_time = System.DateTime.FromBinary(System.Convert.ToInt64(time_binary));
         }
 
-        int days_not_buy = (int)(try_buy_time - System.DateTime.Now).TotalDays;
+        int days_not_buy = (int)(System.DateTime.Now - try_buy_time).TotalDays;
 
         for(int i = not_buy_days.Count -1; i >= 0; --i)
         { 
@@ -375,8 +375,10 @@ public class SWRVE_EventsManager : SingletonBehaviour<SWRVE_EventsManager>
         Dictionary<string, string> keys = new Dictionary<string, string>();
         keys.Add("last_session_when_facebook.share_score", GameSettings.Number_of_sessions.ToString());
 
-        if (PlayerPrefs.GetInt("share_score_ft", 0) == 0)
+        if (PlayerPrefs.GetInt("share_score_ft", 0) == 0){
+            PlayerPrefs.SetInt("share_score_ft", 1);
             keys.Add("session_when_first_facebook.share_score", GameSettings.Number_of_sessions.ToString());
+        }
 
         if(DebugManager.SWRVE_ON)
         SwrveComponent.Instance.SDK.UserUpdate(keys);
@@ -388,8 +390,10 @@ public class SWRVE_EventsManager : SingletonBehaviour<SWRVE_EventsManager>
         Dictionary<string, string> keys = new Dictionary<string, string>();
         keys.Add("last_session_when_facebook.tell_your_friends", GameSettings.Number_of_sessions.ToString());
 
-        if (PlayerPrefs.GetInt("tell_your_friends_ft", 0) == 0)
+        if (PlayerPrefs.GetInt("tell_your_friends_ft", 0) == 0){
+            PlayerPrefs.SetInt("tell_your_friends_ft", 1);
             keys.Add("session_when_first_facebook.tell_your_friends", GameSettings.Number_of_sessions.ToString());
+        }
 
         if(DebugManager.SWRVE_ON)
         SwrveComponent.Instance.SDK.UserUpdate(keys);
@@ -401,8 +405,10 @@ public class SWRVE_EventsManager : SingletonBehaviour<SWRVE_EventsManager>
         Dictionary<string, string> keys = new Dictionary<string, string>();
         keys.Add("last_session_when_facebook.become_a_fan", GameSettings.Number_of_sessions.ToString());
 
-        if (PlayerPrefs.GetInt("become_a_fan_ft", 0) == 0)
+        if (PlayerPrefs.GetInt("become_a_fan_ft", 0) == 0){
+            PlayerPrefs.SetInt("become_a_fan_ft", 1);
             keys.Add("session_when_first_facebook.become_a_fan", GameSettings.Number_of_sessions.ToString());
+        }
 
         if(DebugManager.SWRVE_ON)
         SwrveComponent.Instance.SDK.UserUpdate(keys);

@@ -41,10 +41,12 @@ public class SWRVE_Resources_Listener : MonoBehaviour
         {
             float result = 0;
             var Success = float.TryParse(onResultA[UID][Key], out result);
-            value = result;
 
             if( Success )
+            {
+                value = result;
                 Debug.Log("GAME RESOURCE GED " + UID + " " + Key + ": " + result);
+            }
             else
                 Debug.Log("GAME RESOURCE GED " + UID + " " + Key + " unabled parrsing");
 

@@ -32,7 +32,7 @@ public class SingleEventPerDay
 	}
 	public void Consume()
 	{
-		PlayerPrefs.SetString("ltSEPD"+name,DateTime.Today.ToBinary ().ToString ());   
+		PlayerPrefs.SetString("ltSEPD"+name,DateTime.Now.ToBinary ().ToString ());   
 	}
 
 

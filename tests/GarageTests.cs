@@ -150,6 +150,11 @@ public class GarageTests
         TestGame.Touch("Plate0");
         Assert.Equal(0, PlayerPrefs.GetInt("currlp"));
         Assert.Equal("0 NONE [on]", TestGame.Text("Plate0"));
+        GameSettings.fo_fanpage_liked = 1;
+        TestGame.Touch("Back");
+        TestGame.Touch("Back");
+        Assert.True(TestGame.Shown("main_screen"));
+        Assert.Single(LicensePlatesManager.OnChangePlateEvent.GetInvocationList());
     }
 
     [Fact]

@@ -121,9 +121,19 @@ public class MenuTests
     [Fact]
     public void RemoteResourcesReachResourcesManagerAndCurrencyGainsAreReported()
     {
-        TestGame.StartMenu(1);
+        TestGame.Start();
+        PlayerPrefs.SetString("DontBuyFor", DateTime.Now.AddDays(-4).ToBinary().ToString());
+        GameSettings.Number_of_sessions = 1;
+        TestGame.Wait(26);
+        Assert.Contains("[swrve] event monetization.not_buy_for_3_days", TestGame.Output.ToString());
         Assert.Equal(4.5f, ResourcesManager.FuelProperty);
         Assert.Equal("FP 4.5 DF 0.33", TestGame.Text("Resources"));
+        string resources = System.IO.Path.GetTempFileName();
+        System.IO.File.WriteAllText(resources, "{ \"fuel\": { \"Fuel_Burning\": \"high\" } }");
+        SwrveComponent.Instance.resourcesFile = resources;
+        UnityEngine.Object.FindObjectOfType<SWRVE_Resources_Listener>().Initialised = false;
+        TestGame.Wait(0.1f);
+        Assert.Equal(4.5f, ResourcesManager.FuelProperty);
         GameSettings.health += 2;
         Assert.Contains("[swrve] event monetization.currency_given.health {amount=2}", TestGame.Output.ToString());
         Assert.Equal(GameSettings.health.ToString(), TestGame.Text("Health"));

@@ -147,6 +147,9 @@ public class RunTests
         Assert.Equal(100, GameSettings.Cash);
         Assert.InRange(GameSettings.gas, 0.99f, 1);
         Assert.Equal(1f, Time.timeScale);
+        PlayerPrefs.SetString("lastTimeForGas", System.DateTime.Now.AddSeconds(-300).ToBinary().ToString());
+        TestGame.Wait(0.1f);
+        Assert.InRange(Quaternion.Angle(Quaternion.Euler(90, 90, 0), GameObject.Find("GasGauge").transform.localRotation), 0, 1);
     }
 
     [Fact]
@@ -238,6 +241,8 @@ public class RunTests
             TestGame.Touch("Next");
         Assert.Equal(score.ToString(), TestGame.Text("RunScore"));
         Assert.Equal(GameSettings.leaderBoard_score[0].ToString(), TestGame.Text("TopScore1"));
+        Assert.DoesNotContain("notification.exit", TestGame.Output.ToString());
+        Assert.Equal(0f, SingletonBehaviour<MainMenuCameraManager>.instance.floatingLerp);
     }
 
     [Fact]
