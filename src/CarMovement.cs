@@ -257,7 +257,7 @@ public class CarMovement : MonoBehaviour {
 	public float factor;
 
 	public static int XToTrack(float x){
-            return (int)((x + 3.75f) / 2.5f);
+            return Mathf.RoundToInt((x + 3.75f) / 2.5f);
 	}
 
 	public static float TrackToX(int i){

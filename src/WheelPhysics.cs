@@ -33,7 +33,6 @@ public class WheelPhysics : MonoBehaviour {
     {
         _car = transform.parent.GetComponent<Rigidbody>();
         inMainMenu = LevelsManager.IsInMainMenu;
-        _car_parametrs = _car.gameObject.GetComponent<Parametrs>();
         _wheelAxisLocal = transform.localPosition + new Vector3(0, wheelRadius,0);
 
 
@@ -52,7 +51,7 @@ public class WheelPhysics : MonoBehaviour {
             else
                 break;
         }
-        
+        _car_parametrs = _car.gameObject.GetComponent<Parametrs>();
     }
 
     float _d1;

@@ -35,6 +35,13 @@ public class RunTests
         RaycastHit hit;
         Assert.True(Physics.Raycast(car.transform.position + Vector3.forward * 150 + Vector3.up, Vector3.down, out hit, 5));
         Assert.False(Physics.Raycast(car.transform.position + Vector3.back * 260 + Vector3.up, Vector3.down, out hit, 5));
+        Transform axle = new GameObject("Axle").transform;
+        axle.SetParent(car.transform, false);
+        Transform wheel = new GameObject("Wheel").transform;
+        wheel.SetParent(axle, false);
+        wheel.gameObject.AddComponent<WheelPhysics>();
+        TestGame.Wait(0.5f);
+        Assert.NotEqual(0f, wheel.localRotation.x);
     }
 
     [Fact]
@@ -45,6 +52,7 @@ public class RunTests
         Input.Swipe(Vector2.right);
         TestGame.Wait(1);
         Assert.Equal(3, Player.carMovement.track);
+        Assert.Equal(3, CarMovement.XToTrack(CarMovement.TrackToX(3) - 0.1f));
         Assert.InRange(Player.player.transform.position.x, CarMovement.TrackToX(3) - 0.2f, CarMovement.TrackToX(3) + 0.2f);
         float speed = Player.Speed;
         TestGame.Wait(1);
