@@ -157,6 +157,9 @@ public class CarMovement : MonoBehaviour {
 			_turbo = 1;
 
 		} else {
+			if(GetComponent<Parametrs>()){
+				GetComponent<Parametrs> ().nitroGFX.SetActive (false);
+			}
 			yield return new WaitForFixedUpdate ();
 		}
 		turboLocked = false;

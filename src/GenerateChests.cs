@@ -57,7 +57,7 @@ public class GenerateChests : MonoBehaviour
 					return;
 
 				chest.transform.position = transform.position;
-				chest.transform.InverseTransformPoint(spawnPoint);
+				chest.transform.position = transform.TransformPoint(spawnPoint);
 				chest.transform.localRotation = Quaternion.identity * Quaternion.Euler(0f, (float)_rand.NextDouble() * 360f, 0f);
 				chest.GetComponent<ChestBehaviour>().lane = 0;
 				chest.GetComponent<ChestBehaviour>().SetUpDynamic();
@@ -74,7 +74,7 @@ public class GenerateChests : MonoBehaviour
 					chest.GetComponent<Rigidbody>().AddForce(Vector3.back * Mathf.Pow(200f / SingletonBehaviour<PlayerManager>.instance.Speed, 1), ForceMode.VelocityChange);
 				}
 
-				chest.GetComponent<Rigidbody>().AddForce(Vector3.left * 3f * ((4 - _rand.Next() % 4) / 4), ForceMode.VelocityChange);
+				chest.GetComponent<Rigidbody>().AddForce(Vector3.left * 3f * ((4 - _rand.Next() % 4) / 4f), ForceMode.VelocityChange);
 				chest.GetComponent<Rigidbody>().AddTorque(-Vector3.right * 10f, ForceMode.VelocityChange);
 
 				_lastSpawn = Time.time;

@@ -25,7 +25,7 @@ public class GoldRunTruck : MonoBehaviour
 
 	private void Start ()
 	{
-        lastTrackChange = Time.deltaTime;
+        lastTrackChange = Time.time;
 	}
 
 	private void Update ()

@@ -488,7 +488,7 @@ public class MobManager : MonoBehaviour
                     {
                         obstacleGenerationType = 0;
                     }
-                    return;
+                    break;
                 // jumps
                 case 2:
                     int roundness = obstacleRepeater % 2;

@@ -659,7 +659,7 @@ public class PlayerManager : SingletonBehaviour<PlayerManager>
     }
     void OnDestroy()
     {
-        var first = PlayerPrefs.GetInt("first time level played" + LevelsManager.currentEndlessLevelId, 1) == 1;
+        var first = PlayerPrefs.GetInt("firstLL" + LevelsManager.currentEndlessLevelId, 1) == 1;
         PlayerPrefs.SetInt("firstLL" + LevelsManager.currentEndlessLevelId, 0);
 
         float timePlayed = 0;

@@ -82,7 +82,7 @@ public class WheelPhysics : MonoBehaviour {
     }
 	
     void Update () {
-        transform.Rotate(getVelocity() * Time.deltaTime * wheelRadius * 2 * Mathf.PI * 60, 0, 0);
+        transform.Rotate(getVelocity() * Time.deltaTime / wheelRadius * Mathf.Rad2Deg, 0, 0);
 	}
     
 }

@@ -118,10 +118,17 @@ public class CareerTests
         {
             PlayerManager.instance.damage = 0;
             foreach (MoveItForward truck in Object.FindObjectsOfType<MoveItForward>())
-                if (CarMovement.XToTrack(truck.transform.position.x) == car.track && Mathf.Abs(truck.transform.position.z - car.transform.position.z - 15) < 20)
-                    car.track = car.track < 2 ? 3 : 0;
+                Avoid(car, truck.transform);
+            foreach (GoldRunTruck truck in Object.FindObjectsOfType<GoldRunTruck>())
+                Avoid(car, truck.transform);
             TestGame.Wait(0.1f);
         }
+    }
+
+    static void Avoid(CarMovement car, Transform truck)
+    {
+        if (CarMovement.XToTrack(truck.position.x) == car.track && Mathf.Abs(truck.position.z - car.transform.position.z - 15) < 20)
+            car.track = car.track < 2 ? 3 : 0;
     }
 
     [Fact]
