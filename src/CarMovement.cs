@@ -157,6 +157,9 @@ public class CarMovement : MonoBehaviour {
 			_turbo = 1;
 
 		} else {
+			if(GetComponent<Parametrs>()){
+				GetComponent<Parametrs> ().nitroGFX.SetActive (false);
+			}
 			yield return new WaitForFixedUpdate ();
 		}
 		turboLocked = false;
@@ -257,7 +260,7 @@ public class CarMovement : MonoBehaviour {
 	public float factor;
 
 	public static int XToTrack(float x){
-            return (int)((x + 3.75f) / 2.5f);
+            return Mathf.RoundToInt((x + 3.75f) / 2.5f);
 	}
 
 	public static float TrackToX(int i){

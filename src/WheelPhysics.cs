@@ -33,7 +33,6 @@ public class WheelPhysics : MonoBehaviour {
     {
         _car = transform.parent.GetComponent<Rigidbody>();
         inMainMenu = LevelsManager.IsInMainMenu;
-        _car_parametrs = _car.gameObject.GetComponent<Parametrs>();
         _wheelAxisLocal = transform.localPosition + new Vector3(0, wheelRadius,0);
 
 
@@ -52,7 +51,7 @@ public class WheelPhysics : MonoBehaviour {
             else
                 break;
         }
-        
+        _car_parametrs = _car.gameObject.GetComponent<Parametrs>();
     }
 
     float _d1;
@@ -83,7 +82,7 @@ public class WheelPhysics : MonoBehaviour {
     }
 	
     void Update () {
-        transform.Rotate(getVelocity() * Time.deltaTime * wheelRadius * 2 * Mathf.PI * 60, 0, 0);
+        transform.Rotate(getVelocity() * Time.deltaTime / wheelRadius * Mathf.Rad2Deg, 0, 0);
 	}
     
 }
