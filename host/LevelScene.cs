@@ -332,6 +332,7 @@ public static partial class Scenes
         cameraManager.pursuitStartOffset = cameraManager.startOffset;
         cameraManager.pursuitOffset = new Vector3(1, 4, 10);
         cameraManager.planeOffset = cameraManager.chopperOffset = new Vector3(2, 4, 9);
+        cameraManager.WakeUp();
         GameObject wind = Obj("Wind", camera.transform);
         wind.AddComponent<ParticleSystem>();
         camera.AddComponent<CameraFX>().wind = wind.transform;

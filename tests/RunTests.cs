@@ -42,6 +42,7 @@ public class RunTests
         wheel.gameObject.AddComponent<WheelPhysics>();
         TestGame.Wait(0.5f);
         Assert.NotEqual(0f, wheel.localRotation.x);
+        Assert.Equal(50f, GameplayCameraManager.instance.fov);
     }
 
     [Fact]
