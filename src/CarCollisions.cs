@@ -85,7 +85,7 @@ public class CarCollisions : MonoBehaviour {
             case "bok":
                 if (Time.time > _lastSideCollision + _minTime && Time.time > _lastFrontCollision + _minTime)
                 {
-                    int track = Mathf.RoundToInt((c.gameObject.transform.position.x + 3.75f) / 2.5f);
+                    int track = CarMovement.XToTrack(c.gameObject.transform.position.x);
                     if (this.transform.position.x > c.gameObject.transform.position.x)
                     {
                         PlayerManager.instance.carMovement.track = track + 1;

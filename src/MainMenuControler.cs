@@ -106,9 +106,7 @@ public class MainMenuControler : MonoBehaviour {
 
 	public void LoadNotificationCamera()
 	{
-		currentMenuIndex = CameraNotification.id;
-		ChangeMenuCamera (CameraNotification.id,false);
-		SingletonBehaviour<MainMenuCameraManager>.instance.quickMenuCamera (CameraNotification.id);
+		QuickChangeMenuCamera (CameraNotification.id);
 	}
 
 	private void Awake()
