@@ -204,7 +204,7 @@ public static partial class Scenes
         for (int side = -1; side <= 1; side += 2)
             Box("Side", vehicle.transform, new Vector3(1.2f * side, 1.2f, 0), new Vector3(0.2f, 2, length - 0.4f)).gameObject.tag = "bok";
         Text("Label", label, vehicle.transform).transform.localPosition = Vector3.up * 3;
-        return Prefab(vehicle);
+        return vehicle;
     }
 
     static void Drop(Transform parent, Vector3 at, ChestManager.ChestGenerationType type)
@@ -289,15 +289,15 @@ public static partial class Scenes
 
         MobManager mobs = Obj("MobManager", null).AddComponent<MobManager>();
         mobs.trucks = new Truck[] { new Truck(), new Truck() };
-        mobs.trucks[0].truckPrefab = Vehicle("Truck", "TRUCK", 7.8f, true);
-        mobs.trucks[1].truckPrefab = Vehicle("SemiTruck", "SEMI TRUCK", 7.8f, true);
+        mobs.trucks[0].truckPrefab = Prefab(Vehicle("Truck", "TRUCK", 7.8f, true));
+        mobs.trucks[1].truckPrefab = Prefab(Vehicle("SemiTruck", "SEMI TRUCK", 7.8f, true));
         mobs.trucks[1].trailerAtached = true;
         mobs.trucks[1].anchorZOffset = -9.2f;
         mobs.trailers = new Trailer[] { new Trailer(), new Trailer() };
-        mobs.trailers[0].trailerPrefab = Vehicle("Trailer", "TRAILER", 10, false);
+        mobs.trailers[0].trailerPrefab = Prefab(Vehicle("Trailer", "TRAILER", 10, false));
         GameObject dropping = Vehicle("DroppingTrailer", "OPEN TRAILER", 10, false);
         Drop(dropping.transform, new Vector3(0, 2.5f, -5.5f), ChestManager.ChestGenerationType.NORMAL);
-        mobs.trailers[1].trailerPrefab = dropping;
+        mobs.trailers[1].trailerPrefab = Prefab(dropping);
         mobs.trailers[1].dropping = true;
         mobs.policeCars = new Police[] { new Police(), new Police() };
         mobs.policeCars[0].policePrefab = mobs.policeCars[1].policePrefab = mobs.pursuitPolicePrefab = PoliceCar();
@@ -310,8 +310,9 @@ public static partial class Scenes
         mobs.thiefTruckPrefab = Chaser(Vehicle("ThiefTruck", "THIEF TRUCK", 7.8f, false)).AddComponent<ThiefTruckMovement>().gameObject;
         mobs.thiefTruckPrefab.GetComponent<ThiefTruckMovement>().nitroObject = Obj("NitroFlame", mobs.thiefTruckPrefab.transform);
         mobs.thiefTruckPrefab.GetComponent<ThiefTruckMovement>().nitroObject.SetActive(false);
-        mobs.TatianaPrefab = Chaser(Vehicle("Tatiana", "TATIANA", 4.2f, false)).AddComponent<TatianaMovement>().gameObject;
-        mobs.GoldRunTruck = Vehicle("GoldRunTruck", "GOLD TRUCK", 7.8f, false);
+        Prefab(mobs.thiefTruckPrefab);
+        mobs.TatianaPrefab = Prefab(Chaser(Vehicle("Tatiana", "TATIANA", 4.2f, false)).AddComponent<TatianaMovement>().gameObject);
+        mobs.GoldRunTruck = Prefab(Vehicle("GoldRunTruck", "GOLD TRUCK", 7.8f, false));
         mobs.GoldRunTruck.AddComponent<GoldRunTruck>();
         ExplotionManager explosions = Obj("ExplotionManager", null).AddComponent<ExplotionManager>();
         explosions.explosion1 = Mesh("Explosion", null).gameObject.AddComponent<ExplosionController>();

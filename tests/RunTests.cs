@@ -237,10 +237,13 @@ public class RunTests
         int cash = GameSettings.Cash;
         PlayerManager.Score.AddChestScore(5);
         int score = PlayerManager.Score.value;
+        MobManager.instance.generationOn = true;
         TestGame.Touch("Pause");
         TestGame.Touch("Exit");
         Assert.Equal(LevelsManager.MainMenuName, Application.loadedLevelName);
+        int errors = Engine.Errors;
         TestGame.Wait(1);
+        Assert.Equal(errors, Engine.Errors);
         Assert.Equal(games + 1, GameSettings.totalGames);
         Assert.Equal(games + 1, PlayerPrefs.GetInt("totalGames"));
         Assert.Equal(cash + score, GameSettings.Cash);
