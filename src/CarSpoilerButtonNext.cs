@@ -37,24 +37,24 @@ public class CarSpoilerButtonNext: ItemMenuButton
 		if(rear)
 		{
             buyPanel.GetComponent<Buy> ().itemType = itemTypes.RearSpoiler;
-			int temp=MainMenu_CarControler.instance.nextRearSpoiler();
+			int id=MainMenu_CarControler.instance.nextRearSpoiler();
 			name.GetComponent<TextMesh>().text=MainMenu_CarControler.instance.currentCarObject.GetComponent<AttachSpoiler>().nameRearSpoiler();
-			if(!MainMenu_CarControler.instance.currentCarObject.GetComponent<AttachSpoiler>().rearSpoilers[temp].GetComponent<itemsParamters>().possesion)
+			if(!MainMenu_CarControler.instance.currentCarObject.GetComponent<AttachSpoiler>().rearSpoilers[id].GetComponent<itemsParamters>().possesion)
 			{	buyPanel.GetComponent<Buy>().currentCarId=MainMenu_CarControler.instance.currentCar;
-				buyPanel.GetComponent<Buy>().itemId=temp;
-                buyPanel.GetComponent<Buy>().price = MainMenu_CarControler.instance.currentCarObject.GetComponent<AttachSpoiler>().rearSpoilers[temp].GetComponent<itemsParamters>().price;
+				buyPanel.GetComponent<Buy>().itemId=id;
+                buyPanel.GetComponent<Buy>().price = MainMenu_CarControler.instance.currentCarObject.GetComponent<AttachSpoiler>().rearSpoilers[id].GetComponent<itemsParamters>().price;
 				buyPanel.GetComponent<Buy>().checkAndSet();
 			}
 		}
 		else
 		{
             buyPanel.GetComponent<Buy> ().itemType = itemTypes.FrontSpoiler;
-			int temp2=MainMenu_CarControler.instance.nextFrontSpoiler();
+			int id=MainMenu_CarControler.instance.nextFrontSpoiler();
 			name.GetComponent<TextMesh>().text=MainMenu_CarControler.instance.currentCarObject.GetComponent<AttachSpoiler>().nameFrontSpoiler();
-			if(!MainMenu_CarControler.instance.currentCarObject.GetComponent<AttachSpoiler>().frontSpoilers[temp2].GetComponent<itemsParamters>().possesion)
+			if(!MainMenu_CarControler.instance.currentCarObject.GetComponent<AttachSpoiler>().frontSpoilers[id].GetComponent<itemsParamters>().possesion)
 			{	buyPanel.GetComponent<Buy>().currentCarId=MainMenu_CarControler.instance.currentCar;
-				buyPanel.GetComponent<Buy>().itemId=temp2;
-                buyPanel.GetComponent<Buy>().price = MainMenu_CarControler.instance.currentCarObject.GetComponent<AttachSpoiler>().frontSpoilers[temp2].GetComponent<itemsParamters>().price;
+				buyPanel.GetComponent<Buy>().itemId=id;
+                buyPanel.GetComponent<Buy>().price = MainMenu_CarControler.instance.currentCarObject.GetComponent<AttachSpoiler>().frontSpoilers[id].GetComponent<itemsParamters>().price;
 				buyPanel.GetComponent<Buy>().checkAndSet();
 			}
 		}
