@@ -95,11 +95,11 @@ public class MainMenu_CarControler : MonoBehaviour {
 
 	void InstanceCar (Parametrs _prefabCar){
 		int _menuId = _prefabCar.menuId;
-		GameObject _tmp = GameObject.Instantiate(_prefabCar.gameObject,Vector3.up * 0.11f,Quaternion.identity) as GameObject;
-		_tmp.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePositionZ | RigidbodyConstraints.FreezeRotationY;
-		_tmp.GetComponent<CarCenterOfMass>().centerOffset = -0.2f;
+		GameObject car = GameObject.Instantiate(_prefabCar.gameObject,Vector3.up * 0.11f,Quaternion.identity) as GameObject;
+		car.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePositionZ | RigidbodyConstraints.FreezeRotationY;
+		car.GetComponent<CarCenterOfMass>().centerOffset = -0.2f;
 		
-		cars_in_prefab_order[_prefabCar.prefabId] =  cars_in_menu_order[_menuId] = _tmp;
+		cars_in_prefab_order[_prefabCar.prefabId] =  cars_in_menu_order[_menuId] = car;
 	}
 
 	void DisableCar(int i){
