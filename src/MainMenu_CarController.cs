@@ -198,17 +198,17 @@ public class MainMenu_CarControler : MonoBehaviour {
 
 	public int nextLoopCar(){
 		
-		int _lastValidId = CarPrefabsContainer.instance.setLoop();
-		ChangePrefab(_lastValidId);
-		_CarStats.UpdatePanel(_lastValidId);
-		return _lastValidId;
+		int id = CarPrefabsContainer.instance.setLoop();
+		ChangePrefab(id);
+		_CarStats.UpdatePanel(id);
+		return id;
 	}
 
 	public int previousLoopCar(){
-        int _lastValidId = CarPrefabsContainer.instance.setPreviousLoop();
-		ChangePrefab(_lastValidId);
-		_CarStats.UpdatePanel(_lastValidId);
-		return _lastValidId;
+        int id = CarPrefabsContainer.instance.setPreviousLoop();
+		ChangePrefab(id);
+		_CarStats.UpdatePanel(id);
+		return id;
 	}
 
 	public int lastValidCar(){		
