@@ -320,10 +320,10 @@ public class MainMenu_CarControler : MonoBehaviour {
             PlayerPrefs.SetInt("bugR_e", 1);
         }
 
-		foreach(Parametrs ct in CarPrefabsContainer.instance){
+		foreach(Parametrs carPrefab in CarPrefabsContainer.instance){
 			//load Playerprefs
-			ct.possesion  = (PlayerPrefs.GetInt("CarPossesion"+ct.prefabId,0) == 1)?true:false;
-			cars_in_prefab_order[ct.prefabId].GetComponent<Parametrs>().possesion = ct.possesion;
+			carPrefab.possesion  = (PlayerPrefs.GetInt("CarPossesion"+carPrefab.prefabId,0) == 1)?true:false;
+			cars_in_prefab_order[carPrefab.prefabId].GetComponent<Parametrs>().possesion = carPrefab.possesion;
 		}
 
 		CarPrefabsContainer.instance[0].possesion=true;
@@ -335,8 +335,8 @@ public class MainMenu_CarControler : MonoBehaviour {
 		currentTime = 0f;
 		cars_in_menu_order = new GameObject[CarPrefabsContainer.instance.Count];
 		cars_in_prefab_order = new GameObject[CarPrefabsContainer.instance.Count];
-		foreach(Parametrs ct in CarPrefabsContainer.instance){
-			InstanceCar(ct);
+		foreach(Parametrs carPrefab in CarPrefabsContainer.instance){
+			InstanceCar(carPrefab);
 		}
 
 		LoadCarPosession();
