@@ -230,27 +230,27 @@ public class MainMenuControler : MonoBehaviour {
 
 	bool CheckPushNotificationReward()
 	{
-		bool _r = false;
+		bool rewarded = false;
 		if (pendingCashReward > 0) 
 		{ 
 			CashReward (pendingCashReward);
 			pendingCashReward = 0;
-			_r = true;
+			rewarded = true;
 		}
 		
 		if (pendingHealthReward > 0) 
 		{ 
 			HpReward (pendingHealthReward);
 			pendingHealthReward = 0;
-			_r = true;
+			rewarded = true;
 		}
 		
-		if (_r) 
+		if (rewarded) 
 		{
 			SingletonBehaviour<Notification>.instance.ShowNotifications ();
 		}
 
-		return _r;
+		return rewarded;
 	}
 
 	void ShowStartScreen()
