@@ -155,13 +155,13 @@ public class MainMenuControler : MonoBehaviour {
 			SingletonBehaviour<Notification>.instance.Enqueue(SingletonBehaviour<Notification>.instance.CashRewardForVideo);
 		}
 
-		bool check = false;
+		bool skipOffers = false;
 		// spawn common only after 20 games
         if (GameSettings.totalGames > 20) {
 			if (GameSettings.ShowAdverts && UnityEngine.Random.value < 0.1f) {
-				check = true;
+				skipOffers = true;
 			}
-			if(!check)
+			if(!skipOffers)
 			{
 				bool placed = false;
 				if(GameSettings.totalGames > 5 && UnityEngine.Random.value < 0.25f) {
