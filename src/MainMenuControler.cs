@@ -73,7 +73,7 @@ public class MainMenuControler : MonoBehaviour {
 		currentMenuIndex = backMenuIndex;
 		backMenuIndex = backBackMenuIndex;
 		backBackMenuIndex = backBackBackMenuIndex;
-		backBackBackMenuIndex = 0;
+		backBackBackMenuIndex = (int)MenuCameras.MAIN;
 		SingletonBehaviour<MainMenuCameraManager>.instance.Set_Current_MenuCamera_Id (currentMenuIndex);
 
 		SingletonBehaviour<SWRVE_EventsManager>.instance.UiEvent (SingletonBehaviour<MainMenuCameraManager>.instance.CurrentMenuCamera.SWRVE_EventName + ".enter");
@@ -101,7 +101,7 @@ public class MainMenuControler : MonoBehaviour {
 
 	public void LoadDefaultMenu()
 	{
-		QuickChangeMenuCamera (0);
+		QuickChangeMenuCamera ((int)MenuCameras.MAIN);
 	}
 
 	public void LoadNotificationCamera()
