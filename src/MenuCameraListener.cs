@@ -39,7 +39,7 @@ public class MenuCameraListener : MonoBehaviour
 
 	void Show(int _id)
 	{
-		if(_id == 0)
+		if(_id == _Menu_LeveL_EventDispatcher.CAMERA)
 		{
 			if(SingletonBehaviour<MainMenuCameraManager>.instance.current_MenuCamera_id == id)
 				gameObject.SetActive(enable && true);
@@ -66,7 +66,7 @@ public class MenuCameraListener : MonoBehaviour
 		
 		AddToDispatcher();
 		
-		Show(0);
+		Show(_Menu_LeveL_EventDispatcher.CAMERA);
 	}
 
 	void OnDestroy()
