@@ -56,21 +56,21 @@ public class Notification : SingletonBehaviour<Notification> {
 
 	private void ShowNotification(GameObject notification)
 	{
-		foreach(GameObject obj in this.notifications)
+		foreach(GameObject screen in this.notifications)
 		{
-			if(notification == obj)
+			if(notification == screen)
 			{
-				obj.SetActive(true);
+				screen.SetActive(true);
 
-				if(!string.IsNullOrEmpty(obj.name))
-				{	currentScreenName = obj.name;
-					SingletonBehaviour<SWRVE_EventsManager>.instance.UiEvent(obj.name+".enter");
+				if(!string.IsNullOrEmpty(screen.name))
+				{	currentScreenName = screen.name;
+					SingletonBehaviour<SWRVE_EventsManager>.instance.UiEvent(screen.name+".enter");
 				}
 
 			}
 			else
 			{
-				obj.SetActive(false);
+				screen.SetActive(false);
 			}
 		}
 	}
@@ -88,9 +88,9 @@ public class Notification : SingletonBehaviour<Notification> {
     
     private void HideAll()
     {
-        foreach(GameObject obj in this.notifications)
+        foreach(GameObject screen in this.notifications)
         {
-            obj.SetActive(false);
+            screen.SetActive(false);
         }
     }
 
