@@ -27,7 +27,7 @@ public class AttachWheels : MonoBehaviour {
 
 		for (int i = 0; i < wheels.Length; i++)
 		{
-			GameObject wheel = Instantiate(model, wheels[i].position, wheels[i].rotation) as GameObject;
+			GameObject wheel = Instantiate(model, wheels[i].position, wheels[i].rotation);
 			wheel.transform.parent = wheels[i];
 			wheel.transform.localPosition = Vector3.zero;
 			wheel.transform.localRotation = Quaternion.identity;

@@ -95,7 +95,7 @@ public class MainMenu_CarControler : MonoBehaviour {
 
 	void InstanceCar (Parametrs _prefabCar){
 		int _menuId = _prefabCar.menuId;
-		GameObject car = GameObject.Instantiate(_prefabCar.gameObject,Vector3.up * 0.11f,Quaternion.identity) as GameObject;
+		GameObject car = GameObject.Instantiate(_prefabCar.gameObject,Vector3.up * 0.11f,Quaternion.identity);
 		car.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePositionZ | RigidbodyConstraints.FreezeRotationY;
 		car.GetComponent<CarCenterOfMass>().centerOffset = -0.2f;
 		

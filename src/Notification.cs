@@ -96,7 +96,7 @@ public class Notification : SingletonBehaviour<Notification> {
 
     protected void GetIdFromCamera()
     {
-        this.id = (Stuff.HierarchyUtilities.Get_From_Parents_Or_Self<MenuCamera>(this.gameObject) as MenuCamera).id;
+        this.id = Stuff.HierarchyUtilities.Get_From_Parents_Or_Self<MenuCamera>(this.gameObject).id;
     }
 
     private void Show(int _id)
