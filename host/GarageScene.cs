@@ -86,7 +86,7 @@ public static partial class Scenes
         panel.SetActive(false);
         GameObject label = Text(part + "Name", "", panel.transform);
         T next = Button<T>("Next" + part, "NEXT", panel.transform);
-        ((ItemMenuButton)next).name = label;
+        next.name = label;
         next.buyPanel = buy.gameObject;
         GoToSelector open = Button<GoToSelector>(part + "Button", part.ToUpper(), menu.transform);
         open.OtherMenu = panel;
@@ -100,7 +100,7 @@ public static partial class Scenes
     static T Previous<T>(string part, GameObject panel, Buy buy) where T : ItemMenuButton
     {
         T previous = Button<T>("Prev" + part, "PREV", panel.transform);
-        ((ItemMenuButton)previous).name = panel.transform.GetChild(0).gameObject;
+        previous.name = panel.transform.GetChild(0).gameObject;
         previous.buyPanel = buy.gameObject;
         return previous;
     }
