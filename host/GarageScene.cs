@@ -295,10 +295,10 @@ public static partial class Scenes
         Button<backAbillities>("Back", "BACK", screen).buyPanel = buy.gameObject;
 
         Transform fresh = ScreenOf(MenuCameras.NEW_LICENSE_PLATES);
-        GameObject array = Text("NewPlates", "", fresh);
-        array.AddComponent<NewPlatesLabel>();
-        array.AddComponent<MeshRenderer>().material = Paint("Plates");
-        array.AddComponent<NewLicensePlatesArray>();
+        GameObject newPlates = Text("NewPlates", "", fresh);
+        newPlates.AddComponent<NewPlatesLabel>();
+        newPlates.AddComponent<MeshRenderer>().material = Paint("Plates");
+        newPlates.AddComponent<NewLicensePlatesArray>();
         Button<backAbillities>("Back", "BACK", fresh).buyPanel = buy.gameObject;
     }
 
