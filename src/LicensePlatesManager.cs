@@ -25,18 +25,18 @@ public class LicensePlatesManager : SingletonBehaviour<LicensePlatesManager>
         ListOfLicensePlate_SortedBy_Type = new Dictionary<LicensePlateEnum, List<LicensePlateEntity>>();
         NewLicensePlates = new List<LicensePlateEntity>();
 
-        foreach (LicensePlateEnum i in Enum.GetValues(typeof(LicensePlateEnum)))
+        foreach (LicensePlateEnum type in Enum.GetValues(typeof(LicensePlateEnum)))
 		{
-			ListOfLicensePlate_SortedBy_Type.Add(i, new List<LicensePlateEntity>());
+			ListOfLicensePlate_SortedBy_Type.Add(type, new List<LicensePlateEntity>());
 
 		}
 	}
 
 	public static void GetPlatesForType(LicensePlateEnum type)
 	{
-		foreach (LicensePlateEntity _le in ListOfLicensePlate_SortedBy_Type[type])
+		foreach (LicensePlateEntity plate in ListOfLicensePlate_SortedBy_Type[type])
         {
-            _le.SetPossesion(true);
+            plate.SetPossesion(true);
 		}
 	}
 
@@ -173,9 +173,9 @@ public class LicensePlatesManager : SingletonBehaviour<LicensePlatesManager>
 		return (GameSettings.IsPaidUser) ? 1 : 0;
 	}
 
-	public static void GetForStars(int i)
+	public static void GetForStars(int stars)
 	{
-		switch (i)
+		switch (stars)
 		{
 			case 1:
 				GetPlatesForType(LicensePlateEnum.ONE_STAR);
