@@ -46,8 +46,7 @@ public class MainMenuCameraManager : SingletonBehaviour<MainMenuCameraManager>
         if (cameras[0] != MainMenu)
         {
             var index = cameras.IndexOf(MainMenu);
-            var _ = cameras[0];
-            cameras[index] = _;
+            cameras[index] = cameras[0];
             cameras[0] = MainMenu;
         }
         // Activates every viewpoint and numbers them in list order; Start hides all but the
