@@ -39,11 +39,11 @@ public class CarPrefabsContainer : MonoBehaviour , IEnumerable
 		}
 	}
 
-	public Parametrs this [int parm]
+	public Parametrs this [int index]
 	{
 		get
 		{
-			return CarPrefabs[parm];
+			return CarPrefabs[index];
 		}
 	}
 

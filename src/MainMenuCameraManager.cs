@@ -19,7 +19,7 @@ public class MainMenuCameraManager : SingletonBehaviour<MainMenuCameraManager>
     /// current_MenuCamera_id rely on.
     /// </summary>
     [HideInInspector] [SerializeField] public List<MenuCamera> cameras = new List<MenuCamera>();
-    public MenuCamera this[int parm] { get { return cameras[parm]; } }
+    public MenuCamera this[int index] { get { return cameras[index]; } }
     public MenuCamera MainMenu;
     public MenuCamera CurrentMenuCamera { get { return this[current_MenuCamera_id]; } }
 
@@ -141,9 +141,9 @@ public class MainMenuCameraManager : SingletonBehaviour<MainMenuCameraManager>
         {
             // In the editor, the list is refilled from all MenuCamera objects in the scene, in the
             // order found.
-            var array = FindObjectsOfType<MenuCamera>();
+            var found = FindObjectsOfType<MenuCamera>();
             cameras.Clear();
-            foreach (var item in array)
+            foreach (var item in found)
             {
                 cameras.Add(item);
             }
