@@ -102,8 +102,7 @@ public class GameSettings
     {
         DateTime dt_begining = new DateTime (1981, 12, 24, 1, 2, 3);
         string preff = PlayerPrefs.GetString ("lastTimeForGas", dt_begining.ToBinary ().ToString ());
-        DateTime res = DateTime.FromBinary (Convert.ToInt64 (preff));
-        return res;
+        return DateTime.FromBinary (Convert.ToInt64 (preff));
     }
 
 	public static void InicializeAbilities()
@@ -399,8 +398,7 @@ public class GameSettings
 
     public static void LoadIsKM()
     {
-        int i = PlayerPrefs.GetInt("KM", 0);
-        IsKM = ( i == 1);
+        IsKM = (PlayerPrefs.GetInt("KM", 0) == 1);
     }
 	public static void saveScore()
 	{

@@ -15,8 +15,7 @@ public class SingleEventPerDay
 		{
 			DateTime dt_begining = new DateTime (1981, 12, 24, 1, 2, 3);
 			string preff = PlayerPrefs.GetString ("ltSEPD"+name, dt_begining.ToBinary ().ToString ());
-			DateTime result = DateTime.FromBinary (Convert.ToInt64 (preff));
-			return result;
+			return DateTime.FromBinary (Convert.ToInt64 (preff));
 		}
 	}
 
