@@ -24,9 +24,9 @@ public string name;
 public Parametrs carPrefab;
 public List<Carpaint> _Carpaints = new List<Carpaint>();
 
-public int CompareTo(Carpaints obj)
+public int CompareTo(Carpaints other)
     {
-        return this.carPrefab.menuId.CompareTo(obj.carPrefab.menuId);
+        return this.carPrefab.menuId.CompareTo(other.carPrefab.menuId);
     }
 }
 
