@@ -114,8 +114,7 @@ public Material widmo;
 				
 				if (bugRC_b)
 				{
-					Carpaint item = _CarpaintsContainers[i]._Carpaints[j];
-					item.posession = 
+					_CarpaintsContainers[i]._Carpaints[j].posession = 
 					(_CarpaintsContainers[i]._Carpaints[j].posession ||
 					 PlayerPrefs.GetInt("CarpaintPossesion" 
 				                    + _CarpaintsContainers[i].carPrefab.menuId + "index" + j,0) == 1)
