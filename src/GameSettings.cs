@@ -540,7 +540,7 @@ public class GameSettings
         return PlayerPrefs.GetInt("SpoilerRear" + car,0);
     }
     public static float speedRecord;
-    public static int[] leaderBoard_score = new int[5];
+    public static int[] leaderBoard_score = new int[leaderBoard_score_length];
     public const int leaderBoard_score_length = 5;
     public static void LoadLeaderBoards()
     {
