@@ -17,9 +17,9 @@ public class PanelManager : MonoBehaviour {
 		// 2 or 3, but not 4.
 		var randomNumber = Random.Range(2,5);
 		Debug.Log ("randomNumber :" + randomNumber);
-		int mainMenuEnabled_Count = ServerRequest.instance.mainmenuDisplayCounter % randomNumber;
-		Debug.Log("mainMenuEnabled_Count :"+ mainMenuEnabled_Count);
-		if(mainMenuEnabled_Count==0)
+		int remainder = ServerRequest.instance.mainmenuDisplayCounter % randomNumber;
+		Debug.Log("mainMenuEnabled_Count :"+ remainder);
+		if(remainder==0)
 		{
 			Debug.Log ( " show image now jallania dude :");//Show cross Image from Offline data 
 			CrossPromotionGameObject.GetComponent<CrossPromotion>().LoadImageFromMemory ();
