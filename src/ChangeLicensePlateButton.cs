@@ -113,19 +113,19 @@ public class ChangeLicensePlateButton : MenuButton
         if (!I_AM_FIRST_BUTTON)
         {
             float dealayTime = 3.0f / SingletonBehaviour<LicensePlatesManager>.instance.numberOfAvailablePlates;
-            float temp = dealayTime * id + 1.6f;
+            float startDelay = dealayTime * id + 1.6f;
             SetTexture();
             if (!delay)
-                temp = 0;
+                startDelay = 0;
             StopAllCoroutines();
             if (myPlate.acces)
             {
-                StartCoroutine(Activate(temp));
+                StartCoroutine(Activate(startDelay));
             }
             else
             {
                 if (myPlate.type == LicensePlateEnum.SHOP)
-                    StartCoroutine(Activate(temp));
+                    StartCoroutine(Activate(startDelay));
                 else
                     StartCoroutine(LossPosesion());
             }
