@@ -230,10 +230,9 @@ public class CrossPromotion : MonoBehaviour
 
 	public void ActivateCurrentPanel()
 	{
-		// The upper bound is excluded, so three local objects give n = 0, 1 or 2, the three cases
+		// The upper bound is excluded, so three local objects give 0, 1 or 2, the three cases
 		// handled below.
-		int n = Random.Range (0,LocalImagesForCrossPromotion.Count);
-		RandomlyActivateLocalImagesPanel (n);
+		RandomlyActivateLocalImagesPanel (Random.Range (0,LocalImagesForCrossPromotion.Count));
 	}
 
 	void RandomlyActivateLocalImagesPanel(int currentLocalImage)
