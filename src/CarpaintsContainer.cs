@@ -24,9 +24,9 @@ public string name;
 public Parametrs carPrefab;
 public List<Carpaint> _Carpaints = new List<Carpaint>();
 
-public int CompareTo(Carpaints obj)
+public int CompareTo(Carpaints other)
     {
-        return this.carPrefab.menuId.CompareTo(obj.carPrefab.menuId);
+        return this.carPrefab.menuId.CompareTo(other.carPrefab.menuId);
     }
 }
 
@@ -114,8 +114,7 @@ public Material widmo;
 				
 				if (bugRC_b)
 				{
-					Carpaint item = _CarpaintsContainers[i]._Carpaints[j];
-					item.posession = 
+					_CarpaintsContainers[i]._Carpaints[j].posession = 
 					(_CarpaintsContainers[i]._Carpaints[j].posession ||
 					 PlayerPrefs.GetInt("CarpaintPossesion" 
 				                    + _CarpaintsContainers[i].carPrefab.menuId + "index" + j,0) == 1)

@@ -73,7 +73,7 @@ public class MainMenuControler : MonoBehaviour {
 		currentMenuIndex = backMenuIndex;
 		backMenuIndex = backBackMenuIndex;
 		backBackMenuIndex = backBackBackMenuIndex;
-		backBackBackMenuIndex = 0;
+		backBackBackMenuIndex = (int)MenuCameras.MAIN;
 		SingletonBehaviour<MainMenuCameraManager>.instance.Set_Current_MenuCamera_Id (currentMenuIndex);
 
 		SingletonBehaviour<SWRVE_EventsManager>.instance.UiEvent (SingletonBehaviour<MainMenuCameraManager>.instance.CurrentMenuCamera.SWRVE_EventName + ".enter");
@@ -101,7 +101,7 @@ public class MainMenuControler : MonoBehaviour {
 
 	public void LoadDefaultMenu()
 	{
-		QuickChangeMenuCamera (0);
+		QuickChangeMenuCamera ((int)MenuCameras.MAIN);
 	}
 
 	public void LoadNotificationCamera()
@@ -155,13 +155,13 @@ public class MainMenuControler : MonoBehaviour {
 			SingletonBehaviour<Notification>.instance.Enqueue(SingletonBehaviour<Notification>.instance.CashRewardForVideo);
 		}
 
-		bool check = false;
+		bool skipOffers = false;
 		// spawn common only after 20 games
         if (GameSettings.totalGames > 20) {
 			if (GameSettings.ShowAdverts && UnityEngine.Random.value < 0.1f) {
-				check = true;
+				skipOffers = true;
 			}
-			if(!check)
+			if(!skipOffers)
 			{
 				bool placed = false;
 				if(GameSettings.totalGames > 5 && UnityEngine.Random.value < 0.25f) {
@@ -230,27 +230,27 @@ public class MainMenuControler : MonoBehaviour {
 
 	bool CheckPushNotificationReward()
 	{
-		bool _r = false;
+		bool rewarded = false;
 		if (pendingCashReward > 0) 
 		{ 
 			CashReward (pendingCashReward);
 			pendingCashReward = 0;
-			_r = true;
+			rewarded = true;
 		}
 		
 		if (pendingHealthReward > 0) 
 		{ 
 			HpReward (pendingHealthReward);
 			pendingHealthReward = 0;
-			_r = true;
+			rewarded = true;
 		}
 		
-		if (_r) 
+		if (rewarded) 
 		{
 			SingletonBehaviour<Notification>.instance.ShowNotifications ();
 		}
 
-		return _r;
+		return rewarded;
 	}
 
 	void ShowStartScreen()

@@ -95,11 +95,11 @@ public class MainMenu_CarControler : MonoBehaviour {
 
 	void InstanceCar (Parametrs _prefabCar){
 		int _menuId = _prefabCar.menuId;
-		GameObject _tmp = GameObject.Instantiate(_prefabCar.gameObject,Vector3.up * 0.11f,Quaternion.identity) as GameObject;
-		_tmp.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePositionZ | RigidbodyConstraints.FreezeRotationY;
-		_tmp.GetComponent<CarCenterOfMass>().centerOffset = -0.2f;
+		GameObject car = GameObject.Instantiate(_prefabCar.gameObject,Vector3.up * 0.11f,Quaternion.identity);
+		car.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePositionZ | RigidbodyConstraints.FreezeRotationY;
+		car.GetComponent<CarCenterOfMass>().centerOffset = -0.2f;
 		
-		cars_in_prefab_order[_prefabCar.prefabId] =  cars_in_menu_order[_menuId] = _tmp;
+		cars_in_prefab_order[_prefabCar.prefabId] =  cars_in_menu_order[_menuId] = car;
 	}
 
 	void DisableCar(int i){
@@ -198,17 +198,17 @@ public class MainMenu_CarControler : MonoBehaviour {
 
 	public int nextLoopCar(){
 		
-		int _lastValidId = CarPrefabsContainer.instance.setLoop();
-		ChangePrefab(_lastValidId);
-		_CarStats.UpdatePanel(_lastValidId);
-		return _lastValidId;
+		int id = CarPrefabsContainer.instance.setLoop();
+		ChangePrefab(id);
+		_CarStats.UpdatePanel(id);
+		return id;
 	}
 
 	public int previousLoopCar(){
-        int _lastValidId = CarPrefabsContainer.instance.setPreviousLoop();
-		ChangePrefab(_lastValidId);
-		_CarStats.UpdatePanel(_lastValidId);
-		return _lastValidId;
+        int id = CarPrefabsContainer.instance.setPreviousLoop();
+		ChangePrefab(id);
+		_CarStats.UpdatePanel(id);
+		return id;
 	}
 
 	public int lastValidCar(){		
@@ -320,10 +320,10 @@ public class MainMenu_CarControler : MonoBehaviour {
             PlayerPrefs.SetInt("bugR_e", 1);
         }
 
-		foreach(Parametrs ct in CarPrefabsContainer.instance){
+		foreach(Parametrs carPrefab in CarPrefabsContainer.instance){
 			//load Playerprefs
-			ct.possesion  = (PlayerPrefs.GetInt("CarPossesion"+ct.prefabId,0) == 1)?true:false;
-			cars_in_prefab_order[ct.prefabId].GetComponent<Parametrs>().possesion = ct.possesion;
+			carPrefab.possesion  = (PlayerPrefs.GetInt("CarPossesion"+carPrefab.prefabId,0) == 1)?true:false;
+			cars_in_prefab_order[carPrefab.prefabId].GetComponent<Parametrs>().possesion = carPrefab.possesion;
 		}
 
 		CarPrefabsContainer.instance[0].possesion=true;
@@ -335,8 +335,8 @@ public class MainMenu_CarControler : MonoBehaviour {
 		currentTime = 0f;
 		cars_in_menu_order = new GameObject[CarPrefabsContainer.instance.Count];
 		cars_in_prefab_order = new GameObject[CarPrefabsContainer.instance.Count];
-		foreach(Parametrs ct in CarPrefabsContainer.instance){
-			InstanceCar(ct);
+		foreach(Parametrs carPrefab in CarPrefabsContainer.instance){
+			InstanceCar(carPrefab);
 		}
 
 		LoadCarPosession();
