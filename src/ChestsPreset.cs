@@ -12,7 +12,7 @@ public class ChestsPreset : MonoBehaviour {
 	public List<GameObject> chests = new List<GameObject>();
 	public void Init () {
 
-		foreach (var level in goldenChests) {
+		foreach (var marker in goldenChests) {
 			GameObject chest;
 			// Random.value below 0.95 gives gold; the remaining 5% gives boost.
 			if (Random.value < 0.95f)
@@ -22,8 +22,8 @@ public class ChestsPreset : MonoBehaviour {
 
 			// An exhausted pool ends placement, leaving later markers empty.
 			if (chest == null) return;
-			chest.transform.position = level.transform.position;
-			chest.transform.rotation = level.transform.rotation;
+			chest.transform.position = marker.transform.position;
+			chest.transform.rotation = marker.transform.rotation;
 			chest.transform.parent = gameObject.transform;
 			// Parenting happens before SetUpStacionary, so the chest is already under this object
 			// when it is set up.
@@ -33,12 +33,12 @@ public class ChestsPreset : MonoBehaviour {
 		return;
 	}
 	public void Disable () {
-		foreach (var checkedLevel in chests) {
-			if (checkedLevel == null)   continue;
+		foreach (var chest in chests) {
+			if (chest == null)   continue;
 			// Only chests still parented here are detached; null entries and chests moved
 			// elsewhere are skipped.
-			if (checkedLevel.transform.parent == gameObject.transform)
-				checkedLevel.transform.parent = null;
+			if (chest.transform.parent == gameObject.transform)
+				chest.transform.parent = null;
 		}
 	}
 
