@@ -18,12 +18,12 @@ public class ExplosionController : MonoBehaviour
     public float MaxChanelFactor = 3;
     
     private Material _material;
-    private Material __material;
+    private Material _shockWaveMaterial;
 
     void Awake()
     {
         _material = GetComponent<Renderer>().material;
-        __material = ShockWave.GetComponent<Renderer> ().material;
+        _shockWaveMaterial = ShockWave.GetComponent<Renderer> ().material;
     }
 	
     void Update ()
@@ -66,7 +66,7 @@ public class ExplosionController : MonoBehaviour
             
             ShockWave.transform.localScale = new Vector3(scale, 0.04f, scale);
             // Alpha is timer / 20, so a 2 s explosion starts at 0.1 and fades to 0.
-            __material.SetColor("_TintColor", new Color(1, 0.2f, 0f, timer / 20));
+            _shockWaveMaterial.SetColor("_TintColor", new Color(1, 0.2f, 0f, timer / 20));
 
             _material.SetVector("_ChannelFactor", new Vector4(r, g, b, 0f));
             yield return 0;
