@@ -32,8 +32,8 @@ public class Parametrs:MonoBehaviour,IComparable<Parametrs>
     public ShieldInLevel shield;
     public int menuId;
 
-	public int CompareTo(Parametrs obj){
-		return this.menuId.CompareTo(obj.menuId);
+	public int CompareTo(Parametrs other){
+		return this.menuId.CompareTo(other.menuId);
 	}
     public int prefabId;
 
