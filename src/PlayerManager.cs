@@ -488,12 +488,12 @@ public class PlayerManager : SingletonBehaviour<PlayerManager>
     void velocityAllert()
     {
         float velocity = Speed;
-        int spedk_m_h=(int)(velocity * 2.5f+0.5f);
-        int spedk_km_h = (int)(velocity * 2.5f*0.6213712f + 0.5f);
+        int speedKmh=(int)(velocity * 2.5f+0.5f);
+        int speedMph = (int)(velocity * 2.5f*0.6213712f + 0.5f);
         
-        if (spedk_m_h % 5 == 0  && spedk_km_h % 5 == 0)
+        if (speedKmh % 5 == 0  && speedMph % 5 == 0)
 
-        switch (spedk_m_h)
+        switch (speedKmh)
         {
                 case 185:
                 allerter.GetComponent<Allerts>().speedAllert(velocity, " "+GameSettings.UnitString()+"\nHARD llll");
