@@ -164,7 +164,7 @@ public class PlayerManager : SingletonBehaviour<PlayerManager>
 	
     void AchievementNODMGcheck()
     {
-        int speed = (int)(Speed * 2.5f + 0.5f);
+        int speed = (int)(Speed * GameSettings.convert + 0.5f);
         if (speed >= 330)
         {
             Achievements.checkAndSet(7);
@@ -456,7 +456,7 @@ public class PlayerManager : SingletonBehaviour<PlayerManager>
 
     void velocityAllertIF(int velocity, int chestVal, string extra = "")
     {
-        if ((int)(Speed * 2.5f) == velocity)
+        if ((int)(Speed * GameSettings.convert) == velocity)
         {
             allerter.GetComponent<Allerts>().speedAllert(velocity, extra);
             if (chestVal > Score.Multiplier)
@@ -488,8 +488,8 @@ public class PlayerManager : SingletonBehaviour<PlayerManager>
     void velocityAllert()
     {
         float velocity = Speed;
-        int speedKmh=(int)(velocity * 2.5f+0.5f);
-        int speedMph = (int)(velocity * 2.5f*0.6213712f + 0.5f);
+        int speedKmh=(int)(velocity * GameSettings.convert+0.5f);
+        int speedMph = (int)(velocity * GameSettings.convert*GameSettings.KMtoMIL + 0.5f);
         
         if (speedKmh % 5 == 0  && speedMph % 5 == 0)
 
@@ -561,7 +561,7 @@ public class PlayerManager : SingletonBehaviour<PlayerManager>
 
         if (_respawn)
         {
-            float speedVal = Speed*2.5f + 0.5f;
+            float speedVal = Speed*GameSettings.convert + 0.5f;
             if (speedVal < 100)
                 Speed += 0.07f * Time.deltaTime * 50;
             else if (speedVal < 110)
