@@ -18,28 +18,28 @@ public class MenuListener_InLevelText : Menu_Event_Listener
 			case MenuListener_InLevelTextType.HEALTH_SHORT_TEXT:
             case MenuListener_InLevelTextType.HEALTH_SHORT_TEXT_IN_MENU:
             case MenuListener_InLevelTextType.ON_HIDE_HUD_HP:
-				id = 1;
+				id = _Menu_LeveL_EventDispatcher.HEALTH;
 				break;
             case MenuListener_InLevelTextType.BOOST_SHORT_TEXT:
 			case MenuListener_InLevelTextType.TOTAL_BOOST_SHORT_TEXT:
             case MenuListener_InLevelTextType.BOOST_SHORT_TEXT_IN_MENU:
             case MenuListener_InLevelTextType.ON_HIDE_HUD_NITRO:
-                id = 3;
+                id = _Menu_LeveL_EventDispatcher.BOOST;
 				break;
 			case MenuListener_InLevelTextType.SCORE_SHORT_TEXT:
             case MenuListener_InLevelTextType.ON_HIDE_HUD_SCORE:
-                id = 6;
+                id = _Menu_LeveL_EventDispatcher.SCORE;
 				break;
 			case MenuListener_InLevelTextType.TOTAL_SCORE_TEXT:
             case MenuListener_InLevelTextType.ON_HIDE_HUD_TOTAL_SCORE:
-                id = 7;
+                id = _Menu_LeveL_EventDispatcher.TOTAL_SCORE;
 				break;
 			case MenuListener_InLevelTextType.SAVEME_SHORT_TEXT:
             case MenuListener_InLevelTextType.SAVEME_LONG_TEXT:
                 id = 5;
 				break;
             case MenuListener_InLevelTextType.SHIELD_SHORT_TEXT:
-                id = 8;
+                id = _Menu_LeveL_EventDispatcher.SHIELD;
                 break;
         }
 

@@ -9,7 +9,7 @@ public class RepairPanel_Listener : Hard_Menu_Event_Listener {
 	public bool Show = true;
 
 	void Awake(){
-		id = 1;
+		id = _Menu_LeveL_EventDispatcher.HEALTH;
 	}
 
 	public override void OnUpdate (){
