@@ -60,7 +60,7 @@ public class PoliceMovement : MonoBehaviour
 
 	public Sensor sensorMain;
 
-	private bool fOBool = true;
+	private bool canChangeTrack = true;
 
 	private float _lazyStep = 1f;
 
@@ -129,7 +129,7 @@ public class PoliceMovement : MonoBehaviour
 				speedMultipler *= 0.98f;
 			}
 		}
-		if (sensorMain.isPlayer && fOBool && pState == PoliceState.PURSUIT)
+		if (sensorMain.isPlayer && canChangeTrack && pState == PoliceState.PURSUIT)
 		{
 			pursuitTurnCount++;
 		}
@@ -190,12 +190,12 @@ public class PoliceMovement : MonoBehaviour
 
 	public void ChangeTrack(int direction)
 	{
-		if ((direction < 0 && sensorLeft.isSmth && !sensorLeft.isPlayer) || (direction >= 0 && sensorRight.isSmth && !sensorRight.isPlayer) || !fOBool)
+		if ((direction < 0 && sensorLeft.isSmth && !sensorLeft.isPlayer) || (direction >= 0 && sensorRight.isSmth && !sensorRight.isPlayer) || !canChangeTrack)
 		{
 			return;
 		}
 		_lazinessCounter = 0f;
-		fOBool = false;
+		canChangeTrack = false;
 		StartCoroutine(DelayChangeTrack(direction));
 	}
 
@@ -219,7 +219,7 @@ public class PoliceMovement : MonoBehaviour
 			yield return new WaitForSeconds(0.5f);
 			break;
 		}
-		fOBool = true;
+		canChangeTrack = true;
 	}
 
 	private float HowFarIsPlayer()
@@ -290,16 +290,16 @@ public class PoliceMovement : MonoBehaviour
 		{
 			return;
 		}
-		float num = HowFarIsPlayer() + extraValue;
-		if (num < -4f)
+		float distance = HowFarIsPlayer() + extraValue;
+		if (distance < -4f)
 		{
 			ActionBeOvertaken();
 		}
-		else if (num > 4f)
+		else if (distance > 4f)
 		{
 			ActionOvertake();
 		}
-		else if (num < 0.3f && num > -0.3f)
+		else if (distance < 0.3f && distance > -0.3f)
 		{
 			ActionAlign(extraValue);
 		}
@@ -366,7 +366,7 @@ public class PoliceMovement : MonoBehaviour
 		{
 			return;
 		}
-		fOBool = true;
+		canChangeTrack = true;
 		if (PlayerManager.instance.carMovement.currentTrack > currentTrack)
 		{
 			ChangeTrack(1);
