@@ -32,9 +32,9 @@ public class SpecialItemInGameplay : MenuButton
         if (phantomOn)
         {
 
-            float resultThing = 30 - (Time.time - PlayerManager.instance.player.GetComponent<Parametrs>().last_timeWidmo);
+            float timeLeft = 30 - (Time.time - PlayerManager.instance.player.GetComponent<Parametrs>().last_timeWidmo);
 
-            if (resultThing > 0)
+            if (timeLeft > 0)
             {
                 text.text = (30 - (Time.time - PlayerManager.instance.player.GetComponent<Parametrs>().last_timeWidmo)).ToString("F0");
             }
