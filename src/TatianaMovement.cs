@@ -15,7 +15,7 @@ public class TatianaMovement : MonoBehaviour
     public float yRotationFactor = 2.75f;
     public float zRotationFactor = 3.5f;
 
-    bool test;
+    bool escaping;
 
     private float currentStrafeVelocity;
     private float previousStrafeVelocity;
@@ -71,7 +71,7 @@ public class TatianaMovement : MonoBehaviour
 
     void Update()
     {
-        if (!test)
+        if (!escaping)
             ActionChase(2);
     }
 
@@ -172,7 +172,7 @@ public class TatianaMovement : MonoBehaviour
     {
         yield return new WaitForSeconds(8);
 
-        test = true;
+        escaping = true;
         SpeedUp(1.0f);
         yield return new WaitForSeconds(0.5f);
 
