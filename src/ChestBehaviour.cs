@@ -174,7 +174,7 @@ public class ChestBehaviour : MonoBehaviour
             Destroy(gameObject);
     }
 
-    void Switch()
+    void ApplyEffect()
     {
         switch (chestType)
         {
@@ -264,7 +264,7 @@ public class ChestBehaviour : MonoBehaviour
     {
         if (other.gameObject.layer == LayerMask.NameToLayer("Car"))
         {
-            Switch();
+            ApplyEffect();
         }
     }
 
@@ -356,7 +356,7 @@ public class ChestBehaviour : MonoBehaviour
     {
         if (collision.gameObject.layer == LayerMask.NameToLayer("Car"))
         {
-            Switch();
+            ApplyEffect();
         }
 
         if (chestType == ChestType.damage_air)
