@@ -86,8 +86,8 @@ public class ExplotionManager : SingletonBehaviour<ExplotionManager>
 	}
 
 
-	public void ReturnElement(ExplosionController parm)
+	public void ReturnElement(ExplosionController element)
 	{
-		explosionContainer.ReturnElement(parm);
+		explosionContainer.ReturnElement(element);
 	}
 }
