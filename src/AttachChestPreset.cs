@@ -8,7 +8,7 @@ public class AttachChestPreset : MonoBehaviour {
 	{
 		if(ChestBehaviour.crane)
 		{
-			_prefab=Instantiate(demPrefabz[Random.Range(0, demPrefabz.Length)], transform.position, Quaternion.identity) as GameObject;
+			_prefab=Instantiate(demPrefabz[Random.Range(0, demPrefabz.Length)], transform.position, Quaternion.identity);
 			_prefab.transform.parent = transform;
 			_prefab.GetComponent<ChestsPreset>().Init();
 		}

@@ -29,7 +29,7 @@ public class ChestsContainer
     {
         // Each pooled chest is a fresh copy of the prefab, flagged listOwner and deactivated
         // before being stored as free.
-        GameObject chestBuffer = Object.Instantiate(chest.gameObject) as GameObject;
+        GameObject chestBuffer = Object.Instantiate(chest.gameObject);
         chestBuffer.GetComponent<ChestBehaviour>().listOwner = true;
         chestBuffer.gameObject.SetActive(false);
         chestsDischarged.Add(chestBuffer);

@@ -55,12 +55,12 @@ public class ChopperBehavior : SingletonBehaviour<ChopperBehavior>
         ButtonsControl.inverseControl = true;
 
 		GameplayCameraManager.instance.SetChopperCamera();
-		target = Instantiate(targetPrefab) as GameObject;
+		target = Instantiate(targetPrefab);
 		target.SetActive(false);
 		for(int i = 0 ; i < 3 ; i++)
 		{
 
-		missileHandler = Instantiate(missile,Vector3.up,Quaternion.identity) as GameObject;
+		missileHandler = Instantiate(missile,Vector3.up,Quaternion.identity);
 		missileHandler.SetActive(false);
 		missileHandler.GetComponent<Missile>().chopper = gameObject;
 		missileHandler.GetComponent<Missile>().Target = target;

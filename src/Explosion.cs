@@ -16,7 +16,7 @@ public class Container<T> where T : Component
 
 		for (int i = 0; i < numberOfElements; i++)
 		{
-			var elementTemp = GameObject.Instantiate(element.gameObject) as GameObject;
+			var elementTemp = GameObject.Instantiate(element.gameObject);
 			elementTemp.SetActive(false);
 			ElementsOutOfUse.Add(elementTemp.GetComponent<T>());
 

@@ -58,7 +58,7 @@ public class Mob
 
     public Mob(GameObject GFX, float zOffset)
     {
-        this.GFX = UnityEngine.Object.Instantiate(GFX) as GameObject;
+        this.GFX = UnityEngine.Object.Instantiate(GFX);
         this.zOffset = zOffset;
     }
 

@@ -21,7 +21,7 @@ public class ParticleManager : MonoBehaviour
 	}
 
 	IEnumerator SparkleCoroutine(Vector3 position, Vector3 normal){
-		GameObject o = Instantiate (crashSparks, position, Quaternion.LookRotation(normal)) as GameObject;
+		GameObject o = Instantiate (crashSparks, position, Quaternion.LookRotation(normal));
 		o.transform.parent = PlayerManager.instance.player.transform;
 
 		yield return new WaitForSeconds (1f);

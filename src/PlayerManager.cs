@@ -250,7 +250,7 @@ public class PlayerManager : SingletonBehaviour<PlayerManager>
         CarPrefabsContainer.instance.load();
         //init prefab for instantiation
         carPrefab = CarPrefabsContainer.instance[GameSettings.carPrefab].gameObject;
-		player = Instantiate(carPrefab, Vector3.zero + Vector3.right * CarMovement.TrackToX(2) + Vector3.up * 0.001f, Quaternion.Euler(0,0,0)) as GameObject;
+		player = Instantiate(carPrefab, Vector3.zero + Vector3.right * CarMovement.TrackToX(2) + Vector3.up * 0.001f, Quaternion.Euler(0,0,0));
 		SetUpPlayer ();
 
 		Score.ClearScore();
@@ -360,7 +360,7 @@ public class PlayerManager : SingletonBehaviour<PlayerManager>
             carMovement.track = track;
 
             carMovement.setDeath();
-            player = Instantiate(carDummyPrefab, player.transform.position, Quaternion.identity) as GameObject;
+            player = Instantiate(carDummyPrefab, player.transform.position, Quaternion.identity);
             player.GetComponent<Rigidbody>().GetComponent<Rigidbody>().constraints = RigidbodyConstraints.None;
             carMovement.setDeath();
             _respawn = false;
@@ -389,7 +389,7 @@ public class PlayerManager : SingletonBehaviour<PlayerManager>
                 track = 2;
                 Vector3 position = (Vector3.up * 2 + Vector3.right * (-3.75f + 2.5f * track)) + Vector3.forward * player.transform.position.z;
 				Destroy(player);
-                player = Instantiate(carPrefab, position, Quaternion.identity) as GameObject;
+                player = Instantiate(carPrefab, position, Quaternion.identity);
                 SetUpPlayer();
 
                 MobManager.instance.generationOn = true;

@@ -38,7 +38,7 @@ public class PartContainer
 			RetPart = partsDischarged[0];
 		}
 		else {
-			RetPart = GameObject.Instantiate(partsInUse[0]) as GameObject;
+			RetPart = GameObject.Instantiate(partsInUse[0]);
 			RetPart.GetComponent<PartParametrs>().id = id;
 		}
 

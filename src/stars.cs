@@ -17,10 +17,10 @@ public class stars : MonoBehaviour {
 
 			if (i<On+1)
 			{
-				stars_objects[i]= Instantiate(starOnPrefab) as GameObject;}
+				stars_objects[i]= Instantiate(starOnPrefab);}
 			else
 			{
-				stars_objects[i]= Instantiate(starOffPrefab) as GameObject;}
+				stars_objects[i]= Instantiate(starOffPrefab);}
 			
 			stars_objects[i].transform.parent=transform;
 			stars_objects[i].transform.localPosition=-Vector3.right*distance*i;
