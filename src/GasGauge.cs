@@ -5,8 +5,7 @@ public class GasGauge : MonoBehaviour {
 	public float endPoint;
 	void Update () {
 
-		var timeSpan = (GameSettings.GetLastTimeForGas().AddSeconds(600)- System.DateTime.Now);
-        int time_to_get_one_free = (int)timeSpan.TotalMilliseconds;
+        int time_to_get_one_free = (int)(GameSettings.GetLastTimeForGas().AddSeconds(600)- System.DateTime.Now).TotalMilliseconds;
 		transform.localRotation = Quaternion.Euler (new Vector3 (
 			90,
 			Mathf.Lerp (startPoint, endPoint, 1f - (time_to_get_one_free / 600000f)),
