@@ -16,7 +16,7 @@ public class Container<T> where T : Component
 
 		for (int i = 0; i < numberOfElements; i++)
 		{
-			var elementTemp = GameObject.Instantiate(element.gameObject) as GameObject;
+			var elementTemp = GameObject.Instantiate(element.gameObject);
 			elementTemp.SetActive(false);
 			ElementsOutOfUse.Add(elementTemp.GetComponent<T>());
 
@@ -86,8 +86,8 @@ public class ExplotionManager : SingletonBehaviour<ExplotionManager>
 	}
 
 
-	public void ReturnElement(ExplosionController parm)
+	public void ReturnElement(ExplosionController element)
 	{
-		explosionContainer.ReturnElement(parm);
+		explosionContainer.ReturnElement(element);
 	}
 }

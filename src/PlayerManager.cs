@@ -164,7 +164,7 @@ public class PlayerManager : SingletonBehaviour<PlayerManager>
 	
     void AchievementNODMGcheck()
     {
-        int speed = (int)(Speed * 2.5f + 0.5f);
+        int speed = (int)(Speed * GameSettings.convert + 0.5f);
         if (speed >= 330)
         {
             Achievements.checkAndSet(7);
@@ -250,7 +250,7 @@ public class PlayerManager : SingletonBehaviour<PlayerManager>
         CarPrefabsContainer.instance.load();
         //init prefab for instantiation
         carPrefab = CarPrefabsContainer.instance[GameSettings.carPrefab].gameObject;
-		player = Instantiate(carPrefab, Vector3.zero + Vector3.right * CarMovement.TrackToX(2) + Vector3.up * 0.001f, Quaternion.Euler(0,0,0)) as GameObject;
+		player = Instantiate(carPrefab, Vector3.zero + Vector3.right * CarMovement.TrackToX(2) + Vector3.up * 0.001f, Quaternion.Euler(0,0,0));
 		SetUpPlayer ();
 
 		Score.ClearScore();
@@ -360,7 +360,7 @@ public class PlayerManager : SingletonBehaviour<PlayerManager>
             carMovement.track = track;
 
             carMovement.setDeath();
-            player = Instantiate(carDummyPrefab, player.transform.position, Quaternion.identity) as GameObject;
+            player = Instantiate(carDummyPrefab, player.transform.position, Quaternion.identity);
             player.GetComponent<Rigidbody>().GetComponent<Rigidbody>().constraints = RigidbodyConstraints.None;
             carMovement.setDeath();
             _respawn = false;
@@ -389,7 +389,7 @@ public class PlayerManager : SingletonBehaviour<PlayerManager>
                 track = 2;
                 Vector3 position = (Vector3.up * 2 + Vector3.right * (-3.75f + 2.5f * track)) + Vector3.forward * player.transform.position.z;
 				Destroy(player);
-                player = Instantiate(carPrefab, position, Quaternion.identity) as GameObject;
+                player = Instantiate(carPrefab, position, Quaternion.identity);
                 SetUpPlayer();
 
                 MobManager.instance.generationOn = true;
@@ -456,7 +456,7 @@ public class PlayerManager : SingletonBehaviour<PlayerManager>
 
     void velocityAllertIF(int velocity, int chestVal, string extra = "")
     {
-        if ((int)(Speed * 2.5f) == velocity)
+        if ((int)(Speed * GameSettings.convert) == velocity)
         {
             allerter.GetComponent<Allerts>().speedAllert(velocity, extra);
             if (chestVal > Score.Multiplier)
@@ -488,12 +488,12 @@ public class PlayerManager : SingletonBehaviour<PlayerManager>
     void velocityAllert()
     {
         float velocity = Speed;
-        int spedk_m_h=(int)(velocity * 2.5f+0.5f);
-        int spedk_km_h = (int)(velocity * 2.5f*0.6213712f + 0.5f);
+        int speedKmh=(int)(velocity * GameSettings.convert+0.5f);
+        int speedMph = (int)(velocity * GameSettings.convert*GameSettings.KMtoMIL + 0.5f);
         
-        if (spedk_m_h % 5 == 0  && spedk_km_h % 5 == 0)
+        if (speedKmh % 5 == 0  && speedMph % 5 == 0)
 
-        switch (spedk_m_h)
+        switch (speedKmh)
         {
                 case 185:
                 allerter.GetComponent<Allerts>().speedAllert(velocity, " "+GameSettings.UnitString()+"\nHARD llll");
@@ -561,7 +561,7 @@ public class PlayerManager : SingletonBehaviour<PlayerManager>
 
         if (_respawn)
         {
-            float speedVal = Speed*2.5f + 0.5f;
+            float speedVal = Speed*GameSettings.convert + 0.5f;
             if (speedVal < 100)
                 Speed += 0.07f * Time.deltaTime * 50;
             else if (speedVal < 110)
