@@ -24,7 +24,7 @@ public class SPLASH : MonoBehaviour {
     }
 
     void Awake(){
-        Screen.sleepTimeout = -1;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
     }
 
     // Use this for initialization
