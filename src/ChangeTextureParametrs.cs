@@ -32,7 +32,7 @@ public class ChangeTextureParametrs : MonoBehaviour {
             // Divides by the larger component so it becomes 1; the zero check avoids dividing by
             // zero.
             float scaleFactor = Mathf.Max(scale.x, scale.y);
-            if (scaleFactor!=(float)0)
+            if (scaleFactor!=0)
             {
                 scale /= scaleFactor;
             }
