@@ -36,10 +36,10 @@ public class FBButton : MenuButtonSWRVE
 	/// <summary>
 	/// Every inspector array must be assigned, even if empty, because a null array throws here.
 	/// </summary>
-	void OnOff (GameObject[] array, bool state)
+	void OnOff (GameObject[] objects, bool state)
 	{
-		foreach(GameObject game in array){
-			game.SetActive(state);
+		foreach(GameObject go in objects){
+			go.SetActive(state);
 		}
 	}
 	public enum ShareTypes
