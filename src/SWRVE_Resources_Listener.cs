@@ -12,35 +12,35 @@ public class SWRVE_Resources_Listener : MonoBehaviour
         OnResultA(onResultA, onResultC);
     }
 
-    public void OnResultA(Dictionary<string, Dictionary<string, string>> onResultA, string onResultC)
+    public void OnResultA(Dictionary<string, Dictionary<string, string>> resources, string resourcesAsJson)
     {
         //Skullbox
-        FloatParse(onResultA, "SkullboxDMG", "dmg", ref ResourcesManager.SkullboxDMGProperty);
-        FloatParse(onResultA, "SkullboxDMG", "frequency", ref ResourcesManager.SkullboxFrequencyProperty);
+        FloatParse(resources, "SkullboxDMG", "dmg", ref ResourcesManager.SkullboxDMGProperty);
+        FloatParse(resources, "SkullboxDMG", "frequency", ref ResourcesManager.SkullboxFrequencyProperty);
 
         //Truck
-        FloatParse(onResultA, "truck_damage", "rear_dmg", ref ResourcesManager.TruckRearDMG);
-        FloatParse(onResultA, "truck_damage", "side_dmg", ref ResourcesManager.TruckSideDMG);
+        FloatParse(resources, "truck_damage", "rear_dmg", ref ResourcesManager.TruckRearDMG);
+        FloatParse(resources, "truck_damage", "side_dmg", ref ResourcesManager.TruckSideDMG);
 
         //Health packs
-        FloatParse(onResultA, "hp_distribution", "Distribution", ref ResourcesManager.HealthPackDistributionProperty);
+        FloatParse(resources, "hp_distribution", "Distribution", ref ResourcesManager.HealthPackDistributionProperty);
 
         //Fuel
-        FloatParse(onResultA, "fuel", "Fuel_Burning", ref ResourcesManager.FuelProperty);
+        FloatParse(resources, "fuel", "Fuel_Burning", ref ResourcesManager.FuelProperty);
 
         //Notification
-        StringParse(onResultA, "M_OutOfHP_D", "Tittle", ref ResourcesManager.M_OutOfHP_D__tittle);
-        FloatParse(onResultA, "M_OutOfHP_D", "Time Counter", ref ResourcesManager.M_OutOfHP_D__time_counter);
-        StringParse(onResultA, "M_CarIsSmashed_D", "Tittle", ref ResourcesManager.M_CarIsSmashed_D__tittle);
-        FloatParse(onResultA, "M_CarIsSmashed_D", "Time Counter", ref ResourcesManager.M_CarIsSmashed_D__time_counter);
+        StringParse(resources, "M_OutOfHP_D", "Tittle", ref ResourcesManager.M_OutOfHP_D__tittle);
+        FloatParse(resources, "M_OutOfHP_D", "Time Counter", ref ResourcesManager.M_OutOfHP_D__time_counter);
+        StringParse(resources, "M_CarIsSmashed_D", "Tittle", ref ResourcesManager.M_CarIsSmashed_D__tittle);
+        FloatParse(resources, "M_CarIsSmashed_D", "Time Counter", ref ResourcesManager.M_CarIsSmashed_D__time_counter);
     }
 
-    public bool FloatParse(Dictionary<string, Dictionary<string, string>> onResultA, string UID, string Key, ref float value)
+    public bool FloatParse(Dictionary<string, Dictionary<string, string>> resources, string UID, string Key, ref float value)
     {
-        if(onResultA.ContainsKey(UID) && onResultA[UID].ContainsKey(Key))
+        if(resources.ContainsKey(UID) && resources[UID].ContainsKey(Key))
         {
             float result = 0;
-            var Success = float.TryParse(onResultA[UID][Key], out result);
+            var Success = float.TryParse(resources[UID][Key], out result);
 
             if( Success )
             {
@@ -60,11 +60,11 @@ public class SWRVE_Resources_Listener : MonoBehaviour
         return false;
     }
 
-    public bool StringParse(Dictionary<string, Dictionary<string, string>> onResultA, string UID, string Key, ref string value)
+    public bool StringParse(Dictionary<string, Dictionary<string, string>> resources, string UID, string Key, ref string value)
     {
-        if (onResultA.ContainsKey(UID) && onResultA[UID].ContainsKey(Key))
+        if (resources.ContainsKey(UID) && resources[UID].ContainsKey(Key))
         {
-            value = onResultA[UID][Key];
+            value = resources[UID][Key];
             Debug.Log("GAME RESOURCE GED " + UID + " " + Key + ": " + value);
 
             return true;
