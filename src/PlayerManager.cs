@@ -552,7 +552,7 @@ public class PlayerManager : SingletonBehaviour<PlayerManager>
 			}
 			else
 			{
-				GameSettings.gas -= ResourcesManager.FloatBurning * Speed * Time.deltaTime/100000;	
+				GameSettings.gas -= ResourcesManager.FuelBurning * Speed * Time.deltaTime/100000;	
 			}
 
             if (OutOfGas)

@@ -47,7 +47,7 @@ public class ResourcesManager : SingletonBehaviour<ResourcesManager>
 
     public static float TruckRearDMG = 1f;
     public static float TruckSideDMG = 1f;
-    public static float FloatBurning
+    public static float FuelBurning
     {
         get
         {
