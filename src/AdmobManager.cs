@@ -51,8 +51,7 @@ public class AdmobManager : MonoBehaviour {
 
 	private void RequestRewardBasedVideo ()
 	{
-		AdRequest request = new AdRequest.Builder().Build();
-		rewardBasedVideo.LoadAd(request, rewardedVideoUnitId);
+		rewardBasedVideo.LoadAd(new AdRequest.Builder().Build(), rewardedVideoUnitId);
 	}
 
 	private void RequestInterstitial ()

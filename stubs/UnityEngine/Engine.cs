@@ -224,8 +224,7 @@ namespace UnityEngine
             GameObject go = obj as GameObject;
             if (go != null)
             {
-                bool active = go.activeInHierarchy;
-                if (active)
+                if (go.activeInHierarchy)
                     DisableTree(go.transform, true);
                 foreach (Transform t in go.transform.SelfAndDescendants())
                     foreach (Component c in t.gameObject.components.ToArray())

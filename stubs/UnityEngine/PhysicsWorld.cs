@@ -88,8 +88,7 @@ namespace UnityEngine
             foreach (KeyValuePair<long, Collider[]> pair in now)
             {
                 Collider a = pair.Value[0], b = pair.Value[1];
-                bool trigger = a.isTrigger || b.isTrigger;
-                if (trigger)
+                if (a.isTrigger || b.isTrigger)
                 {
                     string message = touching.ContainsKey(pair.Key) ? "OnTriggerStay" : "OnTriggerEnter";
                     Send(a, message, b);
